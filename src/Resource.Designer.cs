@@ -1,0 +1,15 @@
+#pragma warning disable 1591
+
+namespace NorviRa.Customer {
+	
+	
+	/// <summary>Resource designer class</summary>
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.1.99.94")]
+	public partial class Resource {
+		
+		static Resource() {
+			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,104 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using NorviRa.Customer.Services;
+using Plugin.LocalNotification;
+using NorviRa.Customer.Models;
+
+namespace NorviRa.Customer.ViewModels
+{
+    public partial class RegisterViewModel : BaseViewModel
+    {
+        private readonly INotificationService _notificationService;
+
+        [ObservableProperty]
+        public string password;
+        [ObservableProperty]
+        public string confirmPassword;
+        [ObservableProperty]
+        public bool rememberMe;
+
+        [ObservableProperty]
+        public string firstName;
+        [ObservableProperty]
+        public string lastName;
+        [ObservableProperty]
+        public string email;
+        [ObservableProperty]
+        public string mobilePhone;
+        [ObservableProperty]
+        public string birthdate;
+
+        /// <summary>
+        /// Both bounds are recomputed from the current time on every read, giving an age window of
+        /// 18 to 80 years.
+        /// </summary>
+        public DateTime MinBirthdate => DateTime.Now.AddYears(-80);
+        public DateTime MaxBirthdate => DateTime.Now.AddYears(-18);
+
+        [ObservableProperty]
+        public string message;
+
+		AccountServices accountServices;
+
+        public RegisterViewModel(AccountServices accounts, INotificationService notificationService)
+        {
+            accountServices = accounts;
+            _notificationService = notificationService;
+        }
+
+        [RelayCommand]
+        public async Task RegisterNow()
+        {
+            // Birthdate is not in this check, so an empty or unparsable value gets past it and
+            // makes DateTime.Parse throw below.
+            if (string.IsNullOrEmpty(FirstName) ||
+                string.IsNullOrEmpty(LastName) ||
+                string.IsNullOrEmpty(Email) ||
+                string.IsNullOrEmpty(MobilePhone) ||
+                string.IsNullOrEmpty(Password) ||
+                string.IsNullOrEmpty(ConfirmPassword))
+            {
+                await Shell.Current.DisplayAlert("Alert", "All fields are required.", "Ok");
+                return;
+            }
+
+            // The comparison is ordinal and case-sensitive; nothing else about the password is
+            // checked here.
+            if (Password != ConfirmPassword)
+            {
+                await Shell.Current.DisplayAlert("Alert", "Password and Confirm Password must be the same.", "Ok");
+                return;
+            }
+
+            RegisterModel registerModel = new RegisterModel();
+            registerModel.Password = Password;
+            registerModel.Email = Email;
+            registerModel.FirstName = FirstName;
+            registerModel.LastName = LastName;
+            registerModel.PhoneNumber = MobilePhone;
+            // DateTime.Parse uses the current culture, so the same text can give different dates
+            // on devices with different regional settings.
+            registerModel.Birthdate = DateTime.Parse(Birthdate);
+            registerModel.UserRole = "Customer";
+            // The email doubles as the user name, so both carry the same value.
+            registerModel.UserName = Email;
+
+            var result = await accountServices.PostRegisterAsync(registerModel);
+
+            // Item1 marks success and Item2 holds the confirmation code that goes into the
+            // notification.
+            if (result.Item1) 
+            {
+                IsRegistered = (true,false);
+                // The code reaches the user only through this local notification, so it is sent
+                // before moving to the validation page.
+                await SendNotification(_notificationService, "OTP Validation", "Confirm Code", $"Please use this code to validate your registration. {result.Item2}");
+                await Shell.Current.GoToAsync("ValidateCodePage");
+            }
+            else 
+            {
+                await Shell.Current.DisplayAlert("Alert", "Please double check your entries and try again. All fields are required.", "Ok");
+            }
+        }
+    }
+}

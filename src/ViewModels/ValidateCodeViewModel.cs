@@ -1,0 +1,12 @@
+namespace NorviRa.Customer.ViewModels
+{
+    /// <summary>
+    /// Without an access modifier, this class is internal to its assembly.
+    /// </summary>
+    class ValidateCodeViewModel
+    {
+        public ValidateCodeViewModel()
+        {
+        }
+    }
+}
