@@ -3,7 +3,6 @@
 namespace NorviRa.Customer {
 	
 	
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.1.99.94")]
 	public partial class Resource {
 		
 		public partial class Style {

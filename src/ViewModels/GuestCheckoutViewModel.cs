@@ -51,7 +51,7 @@ namespace NorviRa.Customer.ViewModels
             try
             {
                 // The address is only saved and checkout opened when the guest login is created; a
-                // false result falls through to the finally block.
+                // false result goes back after the finally block.
                 if (await dataCustomerOrderServices.CreateGuestLogin(this.Email, this.MobilePhone, this.FirstName, this.LastName))
                 {
                     CustomerAddress address = new CustomerAddress()
@@ -70,6 +70,7 @@ namespace NorviRa.Customer.ViewModels
                     // a busy indicator.
                     IsBusy = false;
                     await Shell.Current.GoToAsync("CheckoutPage");
+                    return;
                 }
             }
             catch (Exception e)
@@ -78,12 +79,10 @@ namespace NorviRa.Customer.ViewModels
             }
             finally
             {
-                // Runs on success, failure and exception alike, so after a successful registration
-                // the navigation to ".." follows the move to CheckoutPage.
+                // Runs on success, failure and exception alike; only a failure goes back.
                 IsBusy = false;
-                await Shell.Current.GoToAsync("..");
-
             }
+            await Shell.Current.GoToAsync("..");
         }
     }
 }

@@ -1,4 +1,3 @@
-using NorviRa.Customer.Helpers;
 using NorviRa.Customer.ViewModels;
 
 namespace NorviRa.Customer.Views;

@@ -1,4 +1,3 @@
-using NorviRa.Customer.Controls;
 using NorviRa.Customer.ViewModels;
 
 

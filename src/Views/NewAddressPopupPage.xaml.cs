@@ -1,4 +1,3 @@
-using AlohaKit.Animations;
 using Mopups.Pages;
 using Mopups.Services;
 using NorviRa.Customer.ViewModels;

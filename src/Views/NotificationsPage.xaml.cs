@@ -1,4 +1,3 @@
-using AlohaKit.Animations;
 using NorviRa.Customer.ViewModels;
 
 namespace NorviRa.Customer.Views;

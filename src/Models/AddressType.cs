@@ -1,0 +1,7 @@
+namespace NorviRa.Customer.Models;
+
+public enum AddressType
+{
+    SHIPPING,
+    BILLING
+}

@@ -1,0 +1,7 @@
+namespace NorviRa.Customer.Models;
+
+public class Banner
+{
+    public int Id { get; set; }
+    public string Content { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace NorviRa.Customer.Models;
+
+public class FacebookLoginModel
+{
+}

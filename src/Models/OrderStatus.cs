@@ -1,0 +1,7 @@
+namespace NorviRa.Customer.Models;
+
+public class OrderStatus
+{
+    public int Id { get; set; }
+    public OrderStatusType StatusType { get; set; }
+}

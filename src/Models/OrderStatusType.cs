@@ -1,0 +1,10 @@
+namespace NorviRa.Customer.Models;
+
+public enum OrderStatusType
+{
+    PENDING,
+    PROCESSING,
+    SHIPPED,
+    COMPLETED,
+    CANCELLED
+}

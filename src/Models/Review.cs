@@ -1,0 +1,6 @@
+namespace NorviRa.Customer.Models;
+
+public class Review
+{
+    public int Id { get; set; }
+}

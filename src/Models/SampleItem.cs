@@ -1,0 +1,7 @@
+namespace NorviRa.Customer.Models;
+
+public class SampleItem
+{
+    public string Title { get; set; }
+    public string Description { get; set; }
+}

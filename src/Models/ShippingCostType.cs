@@ -1,0 +1,8 @@
+namespace NorviRa.Customer.Models;
+
+public enum ShippingCostType
+{
+    STANDARD,
+    EXPRESS,
+    SAME_DAY
+}

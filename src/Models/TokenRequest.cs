@@ -1,0 +1,6 @@
+namespace NorviRa.Customer.Models;
+
+public class TokenRequest
+{
+    public string refreshToken { get; set; }
+}

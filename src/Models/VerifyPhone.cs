@@ -1,0 +1,6 @@
+namespace NorviRa.Customer.Models;
+
+public class VerifyPhone
+{
+    public string Code { get; set; }
+}

@@ -1,0 +1,12 @@
+using NorviRa.Customer.ViewModels;
+
+namespace NorviRa.Customer.Views;
+
+internal partial class MessagesPage : ContentPage
+{
+    public MessagesPage(MessagesViewModel viewModel)
+    {
+        InitializeComponent();
+        BindingContext = viewModel;
+    }
+}

@@ -1,0 +1,71 @@
+extern alias backend;
+
+using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json;
+using backend::NorviRa.Backend;
+using NorviRa.Customer.Models;
+using NorviRa.Host;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace NorviRa.Customer.Tests;
+
+/// <summary>
+/// Each test gets a fresh backend stand-in on a free loopback port and the app started on it by
+/// the host stand-in, as a user would open it.
+/// </summary>
+public abstract class AppTest : IAsyncLifetime
+{
+    public const string CustomerEmail = "customer@norvira.test";
+    public const string CustomerPassword = "Passw0rd!";
+
+    protected WebApplication Backend { get; private set; }
+    protected AppHost Host { get; private set; }
+    protected Shell Shell => Host.Shell;
+
+    public async Task InitializeAsync()
+    {
+        Backend = BackendApp.Create(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" });
+        await Backend.StartAsync();
+        Host = AppHost.Start(BackendApp.BaseUrl(Backend));
+    }
+
+    public async Task DisposeAsync()
+    {
+        await Backend.StopAsync();
+        await Backend.DisposeAsync();
+    }
+
+    /// <summary>Waits until the condition holds; fails after five seconds.</summary>
+    protected static async Task Until(Func<bool> condition, string what = "condition")
+    {
+        for (var i = 0; i < 100 && !condition(); i++)
+            await Task.Delay(50);
+        Assert.True(condition(), $"Timed out waiting for {what}");
+    }
+
+    /// <summary>Waits until the shell shows a page of type T and its view model.</summary>
+    protected async Task<(T Page, TViewModel ViewModel)> Showing<T, TViewModel>() where T : Page
+    {
+        await Until(() => Shell.CurrentPage is T, typeof(T).Name);
+        var page = (T)Shell.CurrentPage;
+        return (page, (TViewModel)page.BindingContext);
+    }
+
+    protected Task GoTo(string route, IDictionary<string, object> parameters = null) =>
+        parameters == null ? Shell.GoToAsync(route) : Shell.GoToAsync(route, parameters);
+
+    /// <summary>Signs the seeded customer in, as LoginPage and a confirmed registration leave the device.</summary>
+    protected async Task SignInCustomer()
+    {
+        await SecureStorage.SetAsync("login_account", JsonConvert.SerializeObject(new LoginModel
+        {
+            email = CustomerEmail,
+            password = CustomerPassword,
+            RememberMe = true,
+            IsConfirmed = true,
+        }));
+        Assert.True(await Host.Services.GetRequiredService<Services.AccountServices>().PostLoginAsync(
+            new LoginModel { email = CustomerEmail, password = CustomerPassword }));
+    }
+}
