@@ -3,6 +3,7 @@ using NorviRa.Customer.Resources.Strings;
 namespace NorviRa.Customer.MarkupExtensions;
 
 [ContentProperty(nameof(Name))]
+[AcceptEmptyServiceProvider]
 public class LocStringExtension : IMarkupExtension<string>
 {
     public string Name { get; set; }

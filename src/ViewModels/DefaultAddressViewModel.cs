@@ -108,8 +108,7 @@ namespace NorviRa.Customer.ViewModels {
         /// </summary>
         public async Task UpdateAddress()
         {
-            IsBusy = true;
-
+            // The refresh (IsBusy) starts only after the save, so it reads the saved address.
             DefaultAddress.FirstName = FirstName;
             DefaultAddress.LastName= LastName;
             DefaultAddress.AddressLine= AddressLine;

@@ -49,12 +49,13 @@ namespace NorviRa.Customer.ViewModels
         [RelayCommand]
         public async Task RegisterNow()
         {
-            // Birthdate is not in this check, so an empty or unparsable value gets past it and
-            // makes DateTime.Parse throw below.
+            // Birthdate is checked too: left empty (the date picker was never touched) it would
+            // make DateTime.Parse throw below.
             if (string.IsNullOrEmpty(FirstName) ||
                 string.IsNullOrEmpty(LastName) ||
                 string.IsNullOrEmpty(Email) ||
                 string.IsNullOrEmpty(MobilePhone) ||
+                string.IsNullOrEmpty(Birthdate) ||
                 string.IsNullOrEmpty(Password) ||
                 string.IsNullOrEmpty(ConfirmPassword))
             {

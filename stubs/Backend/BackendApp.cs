@@ -33,6 +33,8 @@ public static class BackendApp
         builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
         builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.Converters.Add(new JsonStringEnumConverter()));
         builder.Services.AddSignalR();
+        // Stopping sometimes waited out the default 30 s for the app's hub connections; one second is plenty here.
+        builder.Services.Configure<HostOptions>(o => o.ShutdownTimeout = TimeSpan.FromSeconds(1));
         var store = Store.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"), JsonOptions());
         builder.Services.AddSingleton(store);
 

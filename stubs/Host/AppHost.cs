@@ -56,7 +56,15 @@ public class AppHost
         host.Window = (Window)((IApplication)host.App).CreateWindow(new ActivationState(context));
         Attach(new HeadlessHandler(), host.Window, context);
         Attach(new HeadlessViewHandler(), host.Shell, context);
-        ((IShellContentController)host.Shell.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
+        // As a platform's shell renderer does, the page of the Shell item shown is created: the
+        // first one now, the others when they are switched to.
+        void ShowCurrentItem() => ((IShellContentController)host.Shell.CurrentItem.CurrentItem.CurrentItem).GetOrCreateContent();
+        host.Shell.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName == nameof(Shell.CurrentState))
+                ShowCurrentItem();
+        };
+        ShowCurrentItem();
         return host;
     }
 
