@@ -87,7 +87,7 @@ namespace CommunityToolkit.Maui.Views
             set => SetValue(IsMultiLineModeEnabledProperty, value);
         }
 
-        // No renderer here: the stream is an empty image of the asked size.
+        // No renderer here: the image stream is empty.
         public static Task<Stream> GetImageStream(IEnumerable<IDrawingLine> lines, Size imageSize, Color background) =>
             Task.FromResult<Stream>(new MemoryStream());
     }

@@ -55,7 +55,7 @@ public abstract class AppTest : IAsyncLifetime
     protected Task GoTo(string route, IDictionary<string, object> parameters = null) =>
         parameters == null ? Shell.GoToAsync(route) : Shell.GoToAsync(route, parameters);
 
-    /// <summary>Signs the seeded customer in, as LoginPage and a confirmed registration leave the device.</summary>
+    /// <summary>Signs the seeded customer in, as a confirmed registration and a login leave the device.</summary>
     protected async Task SignInCustomer()
     {
         await SecureStorage.SetAsync("login_account", JsonConvert.SerializeObject(new LoginModel
