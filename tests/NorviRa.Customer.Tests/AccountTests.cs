@@ -8,7 +8,6 @@ using NorviRa.Customer.Services;
 using NorviRa.Customer.ViewModels;
 using NorviRa.Customer.Views;
 using Plugin.LocalNotification;
-using Store = backend::NorviRa.Backend.Store;
 using UserRecord = backend::NorviRa.Backend.UserRecord;
 
 namespace NorviRa.Customer.Tests;
@@ -17,16 +16,9 @@ public class AccountTests : AppTest
 {
     const string NewEmail = "ada@norvira.test";
 
-    UserRecord User(string email)
-    {
-        var store = Backend.Services.GetRequiredService<Store>();
-        lock (store.Gate) return store.FindUser(email);
-    }
+    UserRecord User(string email) => Stored(s => s.FindUser(email));
 
     T Service<T>() => Host.Services.GetRequiredService<T>();
-
-    static IEnumerable<T> All<T>(IVisualTreeElement e) =>
-        e.GetVisualChildren().SelectMany(c => (c is T t ? new[] { t } : []).Concat(All<T>(c)));
 
     /// <summary>Clicks the button with that text, or taps the label with that text (or its tappable parent).</summary>
     static void Press(Page page, string text)

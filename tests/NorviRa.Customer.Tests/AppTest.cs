@@ -52,6 +52,17 @@ public abstract class AppTest : IAsyncLifetime
         return (page, (TViewModel)page.BindingContext);
     }
 
+    /// <summary>Every element of type T below root, as the page's layouts created them.</summary>
+    protected static IEnumerable<T> All<T>(IVisualTreeElement root) =>
+        root.GetVisualChildren().SelectMany(c => (c is T t ? new[] { t } : []).Concat(All<T>(c)));
+
+    /// <summary>Reads the backend's store under its lock.</summary>
+    protected T Stored<T>(Func<Store, T> read)
+    {
+        var store = Backend.Services.GetRequiredService<Store>();
+        lock (store.Gate) return read(store);
+    }
+
     protected Task GoTo(string route, IDictionary<string, object> parameters = null) =>
         parameters == null ? Shell.GoToAsync(route) : Shell.GoToAsync(route, parameters);
 

@@ -17,15 +17,6 @@ namespace NorviRa.Customer.Tests;
 
 public class FeatureTests : AppTest
 {
-    T Stored<T>(Func<Store, T> read)
-    {
-        var store = Backend.Services.GetRequiredService<Store>();
-        lock (store.Gate) return read(store);
-    }
-
-    static IEnumerable<T> All<T>(IVisualTreeElement root) =>
-        root.GetVisualChildren().SelectMany(c => (c is T t ? new[] { t } : []).Concat(All<T>(c)));
-
     static void Click(IVisualTreeElement root, string text, Func<Button, bool> which = null) =>
         ((IButtonController)All<Button>(root).Single(b => b.Text == text && (which == null || which(b)))).SendClicked();
 

@@ -13,10 +13,7 @@ public class ShoppingTests : AppTest
 {
     IShoppingBasketDataStore Basket => Host.Services.GetRequiredService<IShoppingBasketDataStore>();
 
-    backend::NorviRa.Backend.UserRecord Customer => Backend.Services.GetRequiredService<Store>().FindUser(CustomerEmail);
-
-    static IEnumerable<T> All<T>(IVisualTreeElement root) =>
-        root.GetVisualChildren().SelectMany(c => (c is T t ? new[] { t } : Enumerable.Empty<T>()).Concat(All<T>(c)));
+    backend::NorviRa.Backend.UserRecord Customer => Stored(s => s.FindUser(CustomerEmail));
 
     async Task<(ProductPage Page, ProductDetailViewModel Vm)> OpenProduct(int id)
     {
