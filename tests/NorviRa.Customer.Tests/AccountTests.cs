@@ -20,10 +20,14 @@ public class AccountTests : AppTest
 
     T Service<T>() => Host.Services.GetRequiredService<T>();
 
-    /// <summary>Clicks the button with that text, or taps the label with that text (or its tappable parent).</summary>
+    /// <summary>Whether the element and every parent of it are visible, as the user sees it.</summary>
+    static bool Shown(Element element) =>
+        element is not VisualElement visual || visual.IsVisible && (element.Parent == null || Shown(element.Parent));
+
+    /// <summary>Clicks the shown button with that text, or taps the shown label with that text (or its tappable parent).</summary>
     static void Press(Page page, string text)
     {
-        var view = All<View>(page).First(v => (v as Button)?.Text == text || (v as Label)?.Text == text);
+        var view = All<View>(page).First(v => Shown(v) && ((v as Button)?.Text == text || (v as Label)?.Text == text));
         if (view is Button button) { ((IButtonController)button).SendClicked(); return; }
         while (view.GestureRecognizers.Count == 0) view = (View)view.Parent;
         var sendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -174,7 +178,7 @@ public class AccountTests : AppTest
         var (page, vm) = await AccountTab();
         await Until(() => vm.ProductsList != null, "the suggested products");
         Assert.True(All<LoginView>(page).Single().IsVisible);
-        Assert.False(((VisualElement)All<Button>(page).First(b => b.Text == "My Addresses").Parent).IsVisible);
+        Assert.False(Shown(All<Button>(page).Single(b => b.Text == "My Addresses")));
 
         Press(page, "Set Password");
         await Until(() => Host.AppearedPages.Any(p => p is SetGuestPasswordPage), "SetGuestPasswordPage");
@@ -196,7 +200,8 @@ public class AccountTests : AppTest
         Assert.Equal([2, 3], vm.ShippingOrders.Select(o => o.Id));
         Assert.False(All<LoginView>(page).Single().IsVisible);
 
-        Press(page, "Set Password");
+        Assert.False(Shown(All<Button>(page).Single(b => b.Text == "Set Password")));
+        await vm.GoSetGuestPasswordCommand.ExecuteAsync(null);
         Assert.IsType<AccountsPage>(Shell.CurrentPage);
         foreach (var (text, target) in new[]
         {
@@ -238,9 +243,13 @@ public class AccountTests : AppTest
     [Fact]
     public async Task J16_guest_password_is_set_on_the_server_and_the_login_kept()
     {
-        await SignInCustomer();
+        await GoTo(nameof(LoginPage));
+        var (_, login) = await Showing<LoginPage, LoginViewModel>();
+        (login.Email, login.Password) = (CustomerEmail, CustomerPassword);
+        await login.GoLoginNowCommand.ExecuteAsync(null);
         var signedIn = await SecureStorage.GetAsync("oauth_token");
-        await GoTo(nameof(SetGuestPasswordPage));
+        var (page, _) = await AccountTab();
+        Press(page, "Set Password");
         var (_, vm) = await Showing<SetGuestPasswordPage, GuestPasswordViewModel>();
         await Until(() => SecureStorage.GetAsync("oauth_token").Result is { } t && t != signedIn, "the refreshed token");
 
