@@ -24,10 +24,11 @@ public class AccountTests : AppTest
     static bool Shown(Element element) =>
         element is not VisualElement visual || visual.IsVisible && (element.Parent == null || Shown(element.Parent));
 
-    /// <summary>Clicks the shown button with that text, or taps the shown label with that text (or its tappable parent).</summary>
-    static void Press(Page page, string text)
+    /// <summary>Waits for the shown button with that text and clicks it, or for the shown label with that text and taps it (or its tappable parent).</summary>
+    static async Task Press(Page page, string text)
     {
-        var view = All<View>(page).First(v => Shown(v) && ((v as Button)?.Text == text || (v as Label)?.Text == text));
+        View view = null;
+        await Until(() => (view = All<View>(page).FirstOrDefault(v => Shown(v) && ((v as Button)?.Text == text || (v as Label)?.Text == text))) != null, text);
         if (view is Button button) { ((IButtonController)button).SendClicked(); return; }
         while (view.GestureRecognizers.Count == 0) view = (View)view.Parent;
         var sendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -113,7 +114,7 @@ public class AccountTests : AppTest
     {
         var notes = Notifications();
         var (page, vm, oldCode) = await Register(notes);
-        Press(page, "Resend Code");
+        await Press(page, "Resend Code");
         await Until(() => notes.Count == 2, "the second notification");
         var newCode = notes[1].Description[^6..];
         var pin = All<PINView.Maui.PINView>(page).Single();
@@ -144,8 +145,8 @@ public class AccountTests : AppTest
 
         await GoTo(nameof(LoginPage));
         var (_, again) = await Showing<LoginPage, LoginViewModel>();
-        await Until(() => again.Email == CustomerEmail, "the remembered login");
-        Assert.Equal((CustomerPassword, true), (again.Password, again.RememberMe));
+        await Until(() => again.RememberMe, "the remembered login");
+        Assert.Equal((CustomerEmail, CustomerPassword), (again.Email, again.Password));
     }
 
     [Fact]
@@ -154,9 +155,9 @@ public class AccountTests : AppTest
         await GoTo(nameof(LoginPage));
         var (page, vm) = await Showing<LoginPage, LoginViewModel>();
         var entry = All<Entry>(page).Single(e => e.IsPassword);
-        Press(page, "eye");
+        await Press(page, "eye");
         Assert.False(entry.IsPassword);
-        Press(page, "eye-slash");
+        await Press(page, "eye-slash");
         Assert.True(entry.IsPassword);
 
         foreach (var (command, target) in new (IAsyncRelayCommand, Type)[]
@@ -177,12 +178,13 @@ public class AccountTests : AppTest
     {
         var (page, vm) = await AccountTab();
         await Until(() => vm.ProductsList != null, "the suggested products");
+        var suggested = vm.ProductsList;
         Assert.True(All<LoginView>(page).Single().IsVisible);
         Assert.False(Shown(All<Button>(page).Single(b => b.Text == "My Addresses")));
 
-        Press(page, "Set Password");
+        await Press(page, "Set Password");
         await Until(() => Host.AppearedPages.Any(p => p is SetGuestPasswordPage), "SetGuestPasswordPage");
-        await Until(() => Shell.CurrentPage is AccountsPage, "back on the account");
+        await Until(() => Shell.CurrentPage is AccountsPage && vm.ProductsList != suggested, "the account loaded again");
 
         await SecureStorage.SetAsync("login_account", JsonConvert.SerializeObject(new LoginModel { email = NewEmail }));
         await GoTo("//explore");
@@ -209,7 +211,7 @@ public class AccountTests : AppTest
             ("Order #2", typeof(OrderDetailsPage)), (vm.ProductsList[0].Name, typeof(ProductPage)),
         })
         {
-            Press(page, text);
+            await Press(page, text);
             await Until(() => target.IsInstanceOfType(Shell.CurrentPage), target.Name);
             await GoTo("..");
         }
@@ -221,7 +223,7 @@ public class AccountTests : AppTest
         await SignInCustomer();
         await GoTo(nameof(PurchasesPage));
         var (_, vm) = await Showing<PurchasesPage, PurchasesViewModel>();
-        await Until(() => vm.CustomerOrders != null, "the orders");
+        await Until(() => vm.ShippingOrders.Count + vm.ReceivingOrders.Count + vm.CompletedOrders.Count == 3, "the sorted orders");
 
         Assert.Equal(3, Assert.Single(vm.ShippingOrders).Id);   // PROCESSING
         Assert.Equal(2, Assert.Single(vm.ReceivingOrders).Id);  // SHIPPED
@@ -249,7 +251,7 @@ public class AccountTests : AppTest
         await login.GoLoginNowCommand.ExecuteAsync(null);
         var signedIn = await SecureStorage.GetAsync("oauth_token");
         var (page, _) = await AccountTab();
-        Press(page, "Set Password");
+        await Press(page, "Set Password");
         var (_, vm) = await Showing<SetGuestPasswordPage, GuestPasswordViewModel>();
         await Until(() => SecureStorage.GetAsync("oauth_token").Result is { } t && t != signedIn, "the refreshed token");
 
@@ -290,8 +292,7 @@ public class AccountTests : AppTest
         await GoTo(nameof(MainPage));
         await Until(() => Shell.Navigation.NavigationStack.Count == 2, "a second home page");
         var vm = (MainViewModel)Shell.CurrentPage.BindingContext;
-        await Until(() => vm.CustomerAddress?.Id == 1, "the default address");
-        Assert.True(vm.IsCheckoutReady);
+        await Until(() => vm.CustomerAddress?.Id == 1 && vm.IsCheckoutReady, "the default address and checkout ready");
         Assert.NotNull(await Service<AccountServices>().GetUserInfo());
     }
 }

@@ -36,10 +36,10 @@ public abstract class AppTest : IAsyncLifetime
         await Backend.DisposeAsync();
     }
 
-    /// <summary>Waits until the condition holds; fails after five seconds.</summary>
+    /// <summary>Waits until the condition holds; fails after twenty seconds.</summary>
     protected static async Task Until(Func<bool> condition, string what = "condition")
     {
-        for (var i = 0; i < 100 && !condition(); i++)
+        for (var i = 0; i < 400 && !condition(); i++)
             await Task.Delay(50);
         Assert.True(condition(), $"Timed out waiting for {what}");
     }

@@ -12,7 +12,7 @@ public class HomeTests : AppTest
     public async Task J1_home_loads_banners_categories_and_pages_of_products()
     {
         var (_, vm) = await Showing<MainPage, MainViewModel>();
-        await Until(() => vm.Products.Count == 10 && !vm.IsRefreshing, "the first products");
+        await Until(() => vm.PageNo == 2, "the first refresh");
 
         Assert.Equal(4, vm.Banners.Count);
         Assert.Equal($"{App.AzureFrontendUrl}/images/banners/1.png", vm.Banners[0].Content);

@@ -34,7 +34,7 @@ public class ShoppingTests : AppTest
 
         await home.GotoCategoryCommand.ExecuteAsync(home.Categories.Single(c => c.Name == "Clothing"));
         var (page, vm) = await Showing<CategoriesPage, CategoriesViewModel>();
-        await Until(() => vm.Products?.Count > 0, "the first sub-category's products");
+        await Until(() => vm.Products?.FirstOrDefault()?.TempField != null, "the first sub-category's products and their images");
 
         Assert.Equal(new[] { "Shirts", "Hoodies", "Hats" }, vm.SubCategories.Select(c => c.Name));
         Assert.Equal($"{App.AzureFrontendUrl}/images/categories/shirts.png", vm.SubCategories[0].IconImage);
@@ -54,7 +54,7 @@ public class ShoppingTests : AppTest
         var bar = page.FindByName<SearchBar>("searchBar");
 
         bar.Text = "mug";
-        await Until(() => vm.SearchResults?.Count == 3, "the mugs");
+        await Until(() => vm.SearchResults?.Count == 3 && vm.SearchResults[0].TempField != null, "the mugs and their images");
         Assert.All(vm.SearchResults, p => Assert.Contains("Mug", p.Name));
         Assert.StartsWith(App.AzureFrontendUrl + "/images/products/", vm.SearchResults[0].TempField);
 
@@ -119,7 +119,7 @@ public class ShoppingTests : AppTest
         await Basket.AddItemAsync(new Basket { ProductId = 1, ProductName = "Classic Cotton Shirt", Price = 21.49m, Quantity = 1, DeliveryFee = 5m });
         await GoTo(nameof(CartPage));
         var (_, vm) = await Showing<CartPage, ShoppingBasketViewModel>();
-        await Until(() => vm.Items?.Count == 1, "the basket");
+        await Until(() => vm.Items?.Count == 1 && vm.GrandTotal != 0, "the basket and its totals");
         var line = vm.Items[0];
         Assert.Equal((21.49m, 5m, 26.49m, "N/A"), (vm.SubTotal, vm.TotalDeliveryFee, vm.GrandTotal, line.Specifics));
 
@@ -151,7 +151,7 @@ public class ShoppingTests : AppTest
         await GoTo(nameof(CartPage));
         await GoTo(nameof(CheckoutPage));
         var (_, vm) = await Showing<CheckoutPage, CheckoutViewModel>();
-        await Until(() => vm.CustomerAddress?.Id == 1 && vm.Items?.Count == 1, "the address and the basket");
+        await Until(() => vm.CustomerAddress?.Id == 1 && vm.Items?.Count == 1 && vm.GrandTotal != 0, "the address, the basket and its totals");
         Assert.Equal((42.98m, 5.5m, 48.48m), (vm.SubTotal, vm.TotalDeliveryFee, vm.GrandTotal));
 
         vm.PaymentMode = "Card";
@@ -214,7 +214,7 @@ public class ShoppingTests : AppTest
         await GoTo(nameof(CartPage));
         await GoTo(nameof(CheckoutPage));
         var (_, checkout) = await Showing<CheckoutPage, CheckoutViewModel>();
-        await Until(() => checkout.CustomerAddress?.Id == 1 && checkout.Items?.Count == 1, "checkout");
+        await Until(() => checkout.CustomerAddress?.Id == 1 && checkout.Items?.Count == 1 && checkout.GrandTotal != 0, "checkout");
         await checkout.PlaceOrderCommand.ExecuteAsync(null);
         Assert.Equal("Standard Parcel", Customer.Orders.Last().ShippingService.Name);
     }
