@@ -213,7 +213,9 @@ public class AccountTests : AppTest
         {
             await Press(page, text);
             await Until(() => target.IsInstanceOfType(Shell.CurrentPage), target.Name);
+            var loaded = vm.ProductsList;
             await GoTo("..");
+            await Until(() => Shell.CurrentPage is AccountsPage && vm.ProductsList != loaded, "the account loaded again");
         }
     }
 

@@ -52,9 +52,16 @@ public abstract class AppTest : IAsyncLifetime
         return (page, (TViewModel)page.BindingContext);
     }
 
-    /// <summary>Every element of type T below root, as the page's layouts created them.</summary>
-    protected static IEnumerable<T> All<T>(IVisualTreeElement root) =>
-        root.GetVisualChildren().SelectMany(c => (c is T t ? new[] { t } : []).Concat(All<T>(c)));
+    /// <summary>Every element of type T below root, as the page's layouts created them; walks again when a load changes the tree during the walk.</summary>
+    protected static List<T> All<T>(IVisualTreeElement root)
+    {
+        while (true)
+            try { return Below<T>(root).ToList(); }
+            catch (InvalidOperationException) { }
+    }
+
+    static IEnumerable<T> Below<T>(IVisualTreeElement root) =>
+        root.GetVisualChildren().SelectMany(c => (c is T t ? new[] { t } : []).Concat(Below<T>(c)));
 
     /// <summary>Reads the backend's store under its lock.</summary>
     protected T Stored<T>(Func<Store, T> read)
