@@ -182,8 +182,16 @@ public class AccountTests : AppTest
         Assert.True(All<LoginView>(page).Single().IsVisible);
         Assert.False(Shown(All<Button>(page).Single(b => b.Text == "My Addresses")));
 
+        ShellNavigationSource? back = null;
+        var pushed = false;
+        Shell.Navigating += (_, e) => back ??= Host.Alerts.IsEmpty ? null : e.Source;
+        Shell.Navigated += (_, e) => pushed |= e.Source == ShellNavigationSource.Push;
         await Press(page, "Set Password");
         await Until(() => Host.AppearedPages.Any(p => p is SetGuestPasswordPage), "SetGuestPasswordPage");
+        // The view model goes back when its guest sign-in fails; while the push has not ended, Shell
+        // takes that ".." as a push to the page itself, and the test goes back instead.
+        await Until(() => back != null && pushed, "the failed guest sign-in to go back");
+        if (back == ShellNavigationSource.Push) await GoTo("..");
         await Until(() => Shell.CurrentPage is AccountsPage && vm.ProductsList != suggested, "the account loaded again");
 
         await SecureStorage.SetAsync("login_account", JsonConvert.SerializeObject(new LoginModel { email = NewEmail }));

@@ -36,14 +36,27 @@ public class FeatureTests : AppTest
         return (page, vm);
     }
 
+    /// <summary>Whether a refresh has refilled the list since it showed those items: none is left and it holds the stored addresses.</summary>
+    bool Refilled(DefaultAddressViewModel vm, CustomerAddress[] shown) => vm.CustomerAddresses.ToArray() is var now
+        && !now.Intersect(shown).Any() && now.Select(a => a.AddressLine).SequenceEqual(StoredAddresses().Select(a => a.AddressLine));
+
+    /// <summary>Opens the popup for a new address and waits for the refresh that this starts.</summary>
+    async Task NewAddress(DefaultAddressViewModel vm)
+    {
+        var shown = vm.CustomerAddresses.ToArray();
+        await vm.NewAddressCommand.ExecuteAsync(null);
+        await Until(() => Refilled(vm, shown), "the refresh");
+    }
+
     async Task SubmitPopup(DefaultAddressViewModel vm, string addressLine)
     {
         var popup = Shell.Navigation.ModalStack.OfType<NewAddressPopupPage>().Single();
         await Until(() => !vm.IsBusy, "the refresh");
         Type(popup, "Enter full address", addressLine);
+        var shown = vm.CustomerAddresses.ToArray();
         Click(popup, "Submit");
         await Until(() => Shell.Navigation.ModalStack.Count == 0, "the popup to close");
-        await Until(() => !vm.IsBusy && vm.CustomerAddresses.ToArray().Any(a => a.AddressLine == addressLine), "the refreshed list");
+        await Until(() => !vm.IsBusy && Refilled(vm, shown), "the refreshed list");
     }
 
     [Fact]
@@ -52,7 +65,7 @@ public class FeatureTests : AppTest
         var (page, vm) = await Addresses();
         Assert.Equal(new[] { 1, 2 }, vm.CustomerAddresses.Select(a => a.Id));
 
-        await vm.NewAddressCommand.ExecuteAsync(null);
+        await NewAddress(vm);
         var popup = Shell.Navigation.ModalStack.OfType<NewAddressPopupPage>().Single();
         Type(popup, "Enter first name", "Ada");
         Type(popup, "Enter last name", "Lovelace");
@@ -79,7 +92,7 @@ public class FeatureTests : AppTest
         Click(page, "Edit", Of(1));
         await SubmitPopup(vm, "Edited 1");
 
-        await vm.NewAddressCommand.ExecuteAsync(null);
+        await NewAddress(vm);
         await SubmitPopup(vm, "Added after edit");
 
         Assert.Equal(new[] { "Edited 1", "Hameenkatu 5, 33100 Tampere", "Added after edit" }, StoredAddresses().Select(a => a.AddressLine));
