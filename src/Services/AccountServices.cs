@@ -74,6 +74,8 @@ public class AccountServices
             // address, unlike the "api/..." routes.
             var uri = new Uri("/refresh", UriKind.Relative);
             var response = await client.PostAsync(uri, content);
+            // A refused refresh throws here, so its error body never replaces the stored token.
+            response.EnsureSuccessStatusCode();
             var contentJson = await response.Content.ReadAsStringAsync();
             var newAuthToken = JsonConvert.DeserializeObject<AuthToken>(contentJson);
             if (newAuthToken != null)
@@ -116,13 +118,14 @@ public class AccountServices
         var json = JsonConvert.SerializeObject(model);
         var content = new StringContent(json, Encoding.UTF8, "application/json");
         var uri = new Uri("/login", UriKind.Relative);
-        // The request sits outside the try, so network errors reach the caller, and the token is
-        // stored even when the status code shows failure.
+        // The request sits outside the try, so network errors reach the caller; a failed login
+        // keeps the stored token.
         var response = await client.PostAsync(uri, content);
 
 
         try
         {
+            response.EnsureSuccessStatusCode();
             var jsonToken = await response.Content.ReadAsStringAsync();
             var authToken = JsonConvert.DeserializeObject<AuthToken>(jsonToken);
             SecureStorage.Remove("oauth_token");
@@ -193,13 +196,14 @@ public class AccountServices
 
         try
         {
+            // A refused registration throws here, so no pending login is saved for it.
+            response.EnsureSuccessStatusCode();
             var contentJson = await response.Content.ReadAsStringAsync();
             var verify = JsonConvert.DeserializeObject<VerifyPhone>(contentJson);
             loginModel.Code = verify.Code;
             loginModel.IsConfirmed = false;
             await SecureStorage.SetAsync("login_account", JsonConvert.SerializeObject(loginModel));
-            // A parsed body counts as success whatever the HTTP status, and the code is saved with
-            // IsConfirmed false until confirmation.
+            // The code is saved with IsConfirmed false until confirmation.
             return (true, verify.Code);
         }
         catch (Exception ex)

@@ -154,9 +154,9 @@ public class CustomerOrderServices
     public async Task<ShippingService?> GetShippingServiceAsync(decimal weight, ShippingCostType type)
     {
 
-        // The weight is formatted with the current culture, so 1.5 can become "1,5" in the path on
-        // some devices.
-        var responce = await client.GetAsync($"api/Shipments/ShippingService/{weight}/{type}");
+        // The weight is formatted with the invariant culture, so 1.5 stays "1.5" in the path on
+        // every device.
+        var responce = await client.GetAsync($"api/Shipments/ShippingService/{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}/{type}");
         if (responce.IsSuccessStatusCode)
         {
             var responceJson = await responce.Content.ReadAsStringAsync();
@@ -181,14 +181,14 @@ public class CustomerOrderServices
 
             var jsonShipping = JsonConvert.SerializeObject(shipping);
             var bodyContent = new StringContent(jsonShipping, Encoding.UTF8, "application/json");
-            var uri = new Uri($"api/Shipments/ShippingTotal/{weight}/", UriKind.Relative);
+            var uri = new Uri($"api/Shipments/ShippingTotal/{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}/", UriKind.Relative);
             var responce = await client.PostAsync(uri, bodyContent);
             if (responce.IsSuccessStatusCode)
             {
                 var responceJson = await responce.Content.ReadAsStringAsync();
-                // The body must be a bare number; quoted JSON or a culture mismatch makes Parse
-                // throw, and the method then returns 0.
-                return Decimal.Parse(responceJson);
+                // The body must be a bare number, read with the invariant culture; quoted JSON
+                // makes Parse throw, and the method then returns 0.
+                return Decimal.Parse(responceJson, System.Globalization.CultureInfo.InvariantCulture);
             }
 
         }

@@ -100,9 +100,9 @@ public partial class AccountsViewModel : BaseViewModel
                     // twice.
                     prodMedia.Content = App.AzureFrontendUrl + prodMedia.Content;
                 }
-                // TempField holds the first image link for the list; a product with no media makes
-                // FirstOrDefault return null and the throw ends the whole loop silently.
-                item.TempField = item.MediaContents.FirstOrDefault().Content;
+                // TempField holds the first image link for the list, or null for a product with no
+                // media.
+                item.TempField = item.MediaContents.FirstOrDefault()?.Content;
             }
         }
         catch 
@@ -124,11 +124,11 @@ public partial class AccountsViewModel : BaseViewModel
             {
                 foreach (var item in orderItem.Cart.Items)
                 {
-                    item.DefaultImage = App.AzureFrontendUrl + item.Product.MediaContents.FirstOrDefault().Content;
+                    item.DefaultImage = App.AzureFrontendUrl + item.Product.MediaContents.FirstOrDefault()?.Content;
                 }
                 // An order counts as still shipping when its latest status entry is anything but
-                // COMPLETED; an order with no status entries throws here.
-                if (orderItem.CustomerOrderStatuses.LastOrDefault().OrderStatus.StatusType != OrderStatusType.COMPLETED)
+                // COMPLETED, or when it has no status entries yet.
+                if (orderItem.CustomerOrderStatuses.LastOrDefault()?.OrderStatus.StatusType != OrderStatusType.COMPLETED)
                 {
                     ShippingOrders.Add(orderItem);
                 }

@@ -88,7 +88,7 @@ public partial class BaseViewModel : ObservableObject, IRecipient<ReceivedMessag
         var assembly = GetType().GetTypeInfo().Assembly;
         // A missing resource leaves imageBytes null, so the notification is shown without a
         // picture.
-        Stream? stream = assembly.GetManifestResourceStream("NorviRa.Customer.Resources.Images.logo.png");
+        using Stream? stream = assembly.GetManifestResourceStream("NorviRa.Customer.Resources.Images.logo.png");
         byte[]? imageBytes = null;
         if (stream != null)
         {

@@ -117,6 +117,12 @@ public partial class CheckoutViewModel : BaseViewModel
     [RelayCommand]
     public async Task PlaceOrder()
     {
+        // With no default address there is nowhere to ship to, so nothing is posted.
+        if (CustomerAddress == null)
+        {
+            await Shell.Current.DisplayAlert("Oooppss!", "Please set a default delivery address.", "Ok");
+            return;
+        }
         var order = new CustomerOrder
         {
             CreatedOn = DateTime.UtcNow,

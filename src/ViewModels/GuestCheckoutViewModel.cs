@@ -75,7 +75,7 @@ namespace NorviRa.Customer.ViewModels
             }
             catch (Exception e)
             {
-
+                await Shell.Current.DisplayAlert("Oooppss!", "Something is wrong.", "Ok");
             }
             finally
             {

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Microsoft.Maui.Storage;
 using System.Diagnostics;
+using Microsoft.Maui.Dispatching;
 
 namespace NorviRa.Customer.ViewModels
 {
@@ -55,10 +56,13 @@ namespace NorviRa.Customer.ViewModels
                         var loginResult = await accountServices.PostLoginGuestAsync();
                         if (!loginResult)
                         {
-                            // Shell calls here run on a background thread; any exception lands in
-                            // the catch below and is only written to debug output.
-                            await Shell.Current.DisplayAlert("Login Alert", "Could not login to your account, try to register or use other account.", "OK");
-                            await Shell.Current.GoToAsync("..");
+                            // This runs on a background thread, so the Shell calls go through the
+                            // dispatcher to the main thread.
+                            await Shell.Current.Dispatcher.DispatchAsync(async () =>
+                            {
+                                await Shell.Current.DisplayAlert("Login Alert", "Could not login to your account, try to register or use other account.", "OK");
+                                await Shell.Current.GoToAsync("..");
+                            });
                         }
                     }
                     string _token = await SecureStorage.GetAsync("oauth_token");
@@ -74,9 +78,8 @@ namespace NorviRa.Customer.ViewModels
         [RelayCommand]
         public async Task SetPassword()
         {
-            // Throws NullReferenceException when Password was never set; an unset ConfirmPassword
-            // simply compares unequal.
-            if (this.Password.Equals(ConfirmPassword))
+            // A Password that was never set, like an unset ConfirmPassword, compares unequal.
+            if (this.Password?.Equals(ConfirmPassword) == true)
             {
                 if (await accountServices.PostResetPassword(Password))
                 {

@@ -181,9 +181,9 @@ namespace NorviRa.Customer.ViewModels
                 // shown it adds items 21 to 30. Past the end nothing is added.
                 if (productsList.Count > 0)
                 {
-                    // Skip uses Products.Count as the offset, so Products must contain only items
-                    // from the current productsList.
-                    this.Products.AddRange(productsList.Skip(this.Products.Count).Take(this.pageSize), NotifyCollectionChangedAction.Add);
+                    // The offset counts only the shown items of the current productsList; Products
+                    // also keeps the items of earlier server pages.
+                    this.Products.AddRange(productsList.Skip(this.Products.Count(productsList.Contains)).Take(this.pageSize), NotifyCollectionChangedAction.Add);
                 }
                 else
                 {

@@ -97,7 +97,9 @@ namespace NorviRa.Customer.ViewModels {
                 int id = Product.ProductAttributes.FirstOrDefault().AttributeValues.FirstOrDefault().Id;
 
                 UnitPrice = await GetUnitPrice(id);
-			} catch (Exception) {}
+			} catch (Exception) {
+                await Shell.Current.DisplayAlert("Oooppss!", "Something is wrong.", "Ok");
+            }
 		}
 
         [RelayCommand]

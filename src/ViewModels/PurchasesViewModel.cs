@@ -33,22 +33,25 @@ namespace NorviRa.Customer.ViewModels {
 
         public async Task LoadCustomerOrdersAsync() {
             var data = await customerOrderServices.GetCustomerOrdersAsync();
-            // The full list is replaced on each load, while the three category lists are only
-            // appended to here.
-            CustomerOrders = new ObservableCollection<CustomerOrder>(data);
+            // The full list is replaced on each load (empty when the orders could not be fetched),
+            // and the three category lists are refilled.
+            CustomerOrders = new ObservableCollection<CustomerOrder>(data ?? Enumerable.Empty<CustomerOrder>());
+            CompletedOrders.Clear();
+            ReceivingOrders.Clear();
+            ShippingOrders.Clear();
 
             foreach(CustomerOrder customerOrder in CustomerOrders) {
                 foreach(CartItem cartItem in customerOrder.Cart.Items) {
                     // The base URL is joined directly to the content path, with no separator added
                     // here.
-                    cartItem.DefaultImage = App.AzureFrontendUrl + cartItem.Product.MediaContents.FirstOrDefault().Content;
+                    cartItem.DefaultImage = App.AzureFrontendUrl + cartItem.Product.MediaContents.FirstOrDefault()?.Content;
                 }
 
                 // Orders are sorted by their last status entry only. COMPLETED goes to completed
-                // and SHIPPED goes to receiving; every other status goes to shipping.
-                if(customerOrder.CustomerOrderStatuses.LastOrDefault().OrderStatus.StatusType  == OrderStatusType.COMPLETED) {
+                // and SHIPPED goes to receiving; every other status, or none, goes to shipping.
+                if(customerOrder.CustomerOrderStatuses.LastOrDefault()?.OrderStatus.StatusType  == OrderStatusType.COMPLETED) {
                     CompletedOrders.Add(customerOrder);
-                } else if(customerOrder.CustomerOrderStatuses.LastOrDefault().OrderStatus.StatusType == OrderStatusType.SHIPPED) {
+                } else if(customerOrder.CustomerOrderStatuses.LastOrDefault()?.OrderStatus.StatusType == OrderStatusType.SHIPPED) {
                     ReceivingOrders.Add(customerOrder);
                 }
                 else {

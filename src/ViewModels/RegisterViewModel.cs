@@ -49,13 +49,13 @@ namespace NorviRa.Customer.ViewModels
         [RelayCommand]
         public async Task RegisterNow()
         {
-            // Birthdate is checked too: left empty (the date picker was never touched) it would
-            // make DateTime.Parse throw below.
+            // Birthdate must read as a date: left empty (the date picker was never touched) or in
+            // another format, it gets the same alert.
             if (string.IsNullOrEmpty(FirstName) ||
                 string.IsNullOrEmpty(LastName) ||
                 string.IsNullOrEmpty(Email) ||
                 string.IsNullOrEmpty(MobilePhone) ||
-                string.IsNullOrEmpty(Birthdate) ||
+                !DateTime.TryParse(Birthdate, out var birthdate) ||
                 string.IsNullOrEmpty(Password) ||
                 string.IsNullOrEmpty(ConfirmPassword))
             {
@@ -77,9 +77,8 @@ namespace NorviRa.Customer.ViewModels
             registerModel.FirstName = FirstName;
             registerModel.LastName = LastName;
             registerModel.PhoneNumber = MobilePhone;
-            // DateTime.Parse uses the current culture, so the same text can give different dates
-            // on devices with different regional settings.
-            registerModel.Birthdate = DateTime.Parse(Birthdate);
+            // The date was read with the current culture, as the date picker writes it.
+            registerModel.Birthdate = birthdate;
             registerModel.UserRole = "Customer";
             // The email doubles as the user name, so both carry the same value.
             registerModel.UserName = Email;

@@ -81,8 +81,8 @@ namespace NorviRa.Customer.ViewModels
         [RelayCommand]
         public async Task Checkout()
         {
-            // An empty basket stays on this page rather than opening checkout.
-            if (Items.Count > 0)
+            // An empty or not yet loaded basket stays on this page rather than opening checkout.
+            if (Items?.Count > 0)
             {
                 await Shell.Current.GoToAsync("CheckoutPage");
             }

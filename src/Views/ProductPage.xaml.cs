@@ -21,7 +21,8 @@ public partial class ProductPage : ContentPage
     }
     private async void RadioButton_CheckedChanged(object sender, CheckedChangedEventArgs e)
     {
-        if (sender is RadioButton b)
+        // Only the button being checked sets the selection, not the one being unchecked.
+        if (sender is RadioButton b && e.Value)
         {
             ViewModel.Specific = new Models.ProductSpecific();
             ViewModel.Specific.Name = b.GroupName;

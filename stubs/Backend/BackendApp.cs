@@ -74,12 +74,12 @@ public static class BackendApp
             return user?.Password != null && user.Password == m.password ? Results.Ok(s.IssueToken(user)) : Results.Unauthorized();
         }));
         app.MapPost("/refresh", (TokenRequest t) => Locked(s, () =>
-            s.Refresh(t?.refreshToken) is { } token ? Results.Ok(token) : Results.Unauthorized()));
+            s.Refresh(t?.refreshToken) is { } token ? Results.Ok(token) : Results.Problem("Invalid refresh token.", statusCode: 401)));
 
-        // Failures answer with an empty body: the app treats any parsable body as a success here.
         app.MapPost("api/Accounts/Register", (RegisterModel m) => Locked(s, () =>
         {
-            if (string.IsNullOrWhiteSpace(m?.UserName) || s.FindUser(m.UserName) != null) return Results.BadRequest();
+            if (string.IsNullOrWhiteSpace(m?.UserName) || s.FindUser(m.UserName) != null)
+                return Results.BadRequest(IdentityResult(("InvalidUserName", "The user name is empty or already taken.")));
             var user = new UserRecord
             {
                 Info = new AppUser

@@ -81,6 +81,8 @@ public class AccountTests : AppTest
     [Theory]
     [InlineData("FirstName", "", "All fields are required.")]
     [InlineData("Birthdate", "", "All fields are required.")]
+    [InlineData("Birthdate", "not a date", "All fields are required.")]
+    [InlineData("Email", CustomerEmail, "Please double check your entries and try again. All fields are required.")]
     [InlineData("ConfirmPassword", "s3cret!x", "Password and Confirm Password must be the same.")]
     public async Task Registration_needs_every_field_and_the_same_password_twice(string field, string value, string alert)
     {
@@ -141,7 +143,8 @@ public class AccountTests : AppTest
         (vm.Password, vm.RememberMe) = (CustomerPassword, true);
         await vm.GoLoginNowCommand.ExecuteAsync(null);
         Assert.DoesNotContain(Shell.Navigation.NavigationStack, p => p is LoginPage);
-        Assert.Equal(CustomerEmail, (await Service<AccountServices>().GetUserInfo()).Email);
+        Assert.False(await Service<AccountServices>().PostLoginAsync(new LoginModel { email = CustomerEmail, password = "wrong" }));
+        Assert.Equal(CustomerEmail, (await Service<AccountServices>().GetUserInfo()).Email); // the refused login kept the token
 
         await GoTo(nameof(LoginPage));
         var (_, again) = await Showing<LoginPage, LoginViewModel>();
@@ -204,8 +207,10 @@ public class AccountTests : AppTest
     public async Task J11_account_of_a_customer_shows_profile_orders_on_the_way_and_opens_its_pages()
     {
         await SignInCustomer();
+        Stored(s => s.Products[1].MediaContents).Clear();
         var (page, vm) = await AccountTab();
-        await Until(() => vm.ProductsList?.Count == 25, "the suggested products");
+        await Until(() => vm.ProductsList?.Count == 25 && vm.ProductsList[24].TempField != null, "the suggested products");
+        Assert.Null(vm.ProductsList[1].TempField); // a product with no media
         Assert.Equal(("customer", "Nora", "Virtanen", "+358401234567"), (vm.UserName, vm.FirstName, vm.LastName, vm.MobilePhone));
         Assert.Equal([2, 3], vm.ShippingOrders.Select(o => o.Id));
         Assert.False(All<LoginView>(page).Single().IsVisible);
@@ -238,6 +243,9 @@ public class AccountTests : AppTest
         Assert.Equal(3, Assert.Single(vm.ShippingOrders).Id);   // PROCESSING
         Assert.Equal(2, Assert.Single(vm.ReceivingOrders).Id);  // SHIPPED
         Assert.Equal(1, Assert.Single(vm.CompletedOrders).Id);  // SHIPPED, then COMPLETED
+
+        await vm.LoadCustomerOrdersAsync(); // the page appears again
+        Assert.Equal(new[] { 3, 2, 1 }, new[] { vm.ShippingOrders, vm.ReceivingOrders, vm.CompletedOrders }.Select(o => Assert.Single(o).Id));
     }
 
     [Fact]
@@ -265,9 +273,10 @@ public class AccountTests : AppTest
         var (_, vm) = await Showing<SetGuestPasswordPage, GuestPasswordViewModel>();
         await Until(() => SecureStorage.GetAsync("oauth_token").Result is { } t && t != signedIn, "the refreshed token");
 
+        await vm.SetPasswordCommand.ExecuteAsync(null); // nothing typed yet
         (vm.Email, vm.Password, vm.ConfirmPassword) = (CustomerEmail, "N3wPass!", "N3wPass");
         await vm.SetPasswordCommand.ExecuteAsync(null);
-        Assert.Equal("Oppsss!: The password and confirm password are not the same.", Assert.Single(Host.Alerts));
+        Assert.Equal(2, Host.Alerts.Count(a => a == "Oppsss!: The password and confirm password are not the same."));
         Assert.Equal(CustomerPassword, User(CustomerEmail).Password);
 
         vm.ConfirmPassword = "N3wPass!";
@@ -289,6 +298,13 @@ public class AccountTests : AppTest
         await account.ShowRecentPurchasesAsync();
         Assert.Null(account.FirstName);
         Assert.Empty(account.ShippingOrders);
+        var purchases = Service<PurchasesViewModel>();
+        await purchases.LoadCustomerOrdersAsync();
+        Assert.Empty(purchases.CustomerOrders);
+
+        // A refused refresh keeps the stored token.
+        Assert.False((await Service<AccountServices>().PostRefreshTokenAsync()).Status);
+        Assert.Equal("refused", JsonConvert.DeserializeObject<AuthToken>(await SecureStorage.GetAsync("oauth_token")).accessToken);
     }
 
     [Fact]

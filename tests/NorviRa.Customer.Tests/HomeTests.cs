@@ -30,5 +30,9 @@ public class HomeTests : AppTest
         await Until(() => vm.PageNo == 3, "the refresh");
         Assert.Equal(Enumerable.Range(1, 20).Concat(Enumerable.Range(1073, 10)), vm.Products.Select(p => p.Id));
         Assert.Equal(3, vm.PageNo);
+
+        // Loading more goes on from the new page's shown items, not from all that is shown.
+        await vm.LoadMoreProductsCommand.ExecuteAsync(null);
+        Assert.Equal(Enumerable.Range(1, 20).Concat(Enumerable.Range(1073, 20)), vm.Products.Select(p => p.Id));
     }
 }

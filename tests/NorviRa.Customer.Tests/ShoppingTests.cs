@@ -1,5 +1,6 @@
 extern alias backend;
 
+using System.Globalization;
 using Microsoft.Maui;
 using NorviRa.Customer.Models;
 using NorviRa.Customer.Services;
@@ -220,6 +221,25 @@ public class ShoppingTests : AppTest
     }
 
     [Fact]
+    public async Task Shipping_weights_and_costs_travel_with_a_dot_in_every_culture()
+    {
+        await SignInCustomer();
+        CultureInfo.CurrentCulture = new CultureInfo("fi-FI");
+        var orders = Host.Services.GetRequiredService<CustomerOrderServices>();
+
+        var service = await orders.GetShippingServiceAsync(1.5m, ShippingCostType.STANDARD);
+        Assert.Equal("Standard Small Parcel", service?.Name);
+        Assert.Equal(5.75m, await orders.PostCalculateCostAsync(1.25, service)); // 4.50 + 1.00/kg
+    }
+
+    [Fact]
+    public async Task A_product_that_cannot_be_loaded_shows_an_alert()
+    {
+        await Host.Services.GetRequiredService<ProductDetailViewModel>().ShowProduct(999);
+        Assert.Equal("Oooppss!: Something is wrong.", Assert.Single(Host.Alerts));
+    }
+
+    [Fact]
     public async Task Unit_price_is_the_maximum_when_positive_else_the_value_text()
     {
         var values = Backend.Services.GetRequiredService<Store>().Products[0].ProductAttributes[0].AttributeValues;
@@ -248,6 +268,22 @@ public class ShoppingTests : AppTest
 
         Assert.Contains("Oooppss!: Something is wrong.", Host.Alerts);
         Assert.Single(await Basket.GetItemsAsync());
+        Assert.Equal(3, Customer.Orders.Count);
+    }
+
+    [Fact]
+    public async Task Checkout_with_no_default_address_posts_no_order()
+    {
+        await SignInCustomer();
+        Customer.Addresses.ForEach(a => a.IsDefault = false);
+        await Basket.AddItemAsync(new Basket { ProductId = 1, Price = 21.49m, Quantity = 1, DeliveryFee = 5m });
+        var vm = Host.Services.GetRequiredService<CheckoutViewModel>();
+        vm.LoadCheckoutData();
+        await Until(() => vm.CustomerAddress == null && vm.Items?.Count == 1, "the basket and no address");
+
+        await vm.PlaceOrderCommand.ExecuteAsync(null);
+
+        Assert.Equal("Oooppss!: Please set a default delivery address.", Assert.Single(Host.Alerts));
         Assert.Equal(3, Customer.Orders.Count);
     }
 }
