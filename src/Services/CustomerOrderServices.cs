@@ -103,11 +103,11 @@ public class CustomerOrderServices
             client.DefaultRequestHeaders.Clear();
             client.DefaultRequestHeaders.Add("Authorization", "Bearer " + authToken.accessToken);
 
-            var responce = await client.GetAsync($"api/CustomerOrders/");
-            if (responce.IsSuccessStatusCode)
+            var response = await client.GetAsync($"api/CustomerOrders/");
+            if (response.IsSuccessStatusCode)
             {
-                var responceJson = await responce.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<IEnumerable<CustomerOrder>>(responceJson);
+                var responseJson = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<IEnumerable<CustomerOrder>>(responseJson);
             }
 
         }
@@ -131,11 +131,11 @@ public class CustomerOrderServices
             client.DefaultRequestHeaders.Clear();
             client.DefaultRequestHeaders.Add("Authorization", "Bearer " + authToken.accessToken);
 
-            var responce = await client.GetAsync($"api/CustomerOrders/{id}");
-            if (responce.IsSuccessStatusCode)
+            var response = await client.GetAsync($"api/CustomerOrders/{id}");
+            if (response.IsSuccessStatusCode)
             {
-                var responceJson = await responce.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<CustomerOrder>(responceJson);
+                var responseJson = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<CustomerOrder>(responseJson);
             }
 
         }
@@ -156,11 +156,11 @@ public class CustomerOrderServices
 
         // The weight is formatted with the invariant culture, so 1.5 stays "1.5" in the path on
         // every device.
-        var responce = await client.GetAsync($"api/Shipments/ShippingService/{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}/{type}");
-        if (responce.IsSuccessStatusCode)
+        var response = await client.GetAsync($"api/Shipments/ShippingService/{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}/{type}");
+        if (response.IsSuccessStatusCode)
         {
-            var responceJson = await responce.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<ShippingService?>(responceJson);
+            var responseJson = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<ShippingService?>(responseJson);
         }
 
         return null;
@@ -182,13 +182,13 @@ public class CustomerOrderServices
             var jsonShipping = JsonConvert.SerializeObject(shipping);
             var bodyContent = new StringContent(jsonShipping, Encoding.UTF8, "application/json");
             var uri = new Uri($"api/Shipments/ShippingTotal/{weight.ToString(System.Globalization.CultureInfo.InvariantCulture)}/", UriKind.Relative);
-            var responce = await client.PostAsync(uri, bodyContent);
-            if (responce.IsSuccessStatusCode)
+            var response = await client.PostAsync(uri, bodyContent);
+            if (response.IsSuccessStatusCode)
             {
-                var responceJson = await responce.Content.ReadAsStringAsync();
+                var responseJson = await response.Content.ReadAsStringAsync();
                 // The body must be a bare number, read with the invariant culture; quoted JSON
                 // makes Parse throw, and the method then returns 0.
-                return Decimal.Parse(responceJson, System.Globalization.CultureInfo.InvariantCulture);
+                return Decimal.Parse(responseJson, System.Globalization.CultureInfo.InvariantCulture);
             }
 
         }
@@ -205,11 +205,11 @@ public class CustomerOrderServices
             client.DefaultRequestHeaders.Clear();
             // Same bearer header as the other calls, built through the typed header property.
             client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken.accessToken);
-            var responce = await client.GetAsync("api/CustomerAddresses");
-            if (responce.IsSuccessStatusCode)
+            var response = await client.GetAsync("api/CustomerAddresses");
+            if (response.IsSuccessStatusCode)
             {
-                var responceJson = await responce.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<IEnumerable<CustomerAddress>>(responceJson);
+                var responseJson = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<IEnumerable<CustomerAddress>>(responseJson);
             }
 
         }

@@ -41,11 +41,11 @@ public class ProductServices
     {
         try
         {
-            var responce = await client.GetAsync(uri);
-            if (responce.IsSuccessStatusCode)
+            var response = await client.GetAsync(uri);
+            if (response.IsSuccessStatusCode)
             {
-                var responceJson = await responce.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<T>(responceJson);
+                var responseJson = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<T>(responseJson);
             }
         }
         catch
