@@ -240,7 +240,7 @@ public class AccountServices
         return (false, "");
     }
 
-    public async Task<(bool Status, string Code)> GetPhoneVerification(string code)
+    public async Task<(bool Status, string Message)> GetPhoneVerification(string code)
     {
         try
         {

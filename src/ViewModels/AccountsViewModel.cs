@@ -50,7 +50,7 @@ public partial class AccountsViewModel : BaseViewModel
             // Unconfirmed users are sent to code validation and their profile is not loaded; the
             // method still returns true for them.
             IsRegistered = await IsRegisteredAsync(accountServices);
-            if (IsRegistered.isConnected)
+            if (IsRegistered.hasAccount)
             {
                 if (!IsRegistered.isConfirmed)
                 {
@@ -70,7 +70,7 @@ public partial class AccountsViewModel : BaseViewModel
                     }
                 }
             }
-            return IsRegistered.isConnected;
+            return IsRegistered.hasAccount;
         }
         catch { }
 

@@ -25,7 +25,7 @@ public partial class BaseViewModel : ObservableObject, IRecipient<ReceivedMessag
     bool isLoggedIn;
 
     [ObservableProperty]
-    (bool isConnected, bool isConfirmed) isRegistered;
+    (bool hasAccount, bool isConfirmed) isRegistered;
 
     [ObservableProperty]
     bool isBusy;
@@ -159,7 +159,7 @@ public partial class BaseViewModel : ObservableObject, IRecipient<ReceivedMessag
     public async Task GotoCart()
      => await Shell.Current.GoToAsync($"{nameof(CartPage)}", true);
 
-    public async Task<(bool isConnected,bool isConfirmed)> IsRegisteredAsync(AccountServices accountServices)
+    public async Task<(bool hasAccount,bool isConfirmed)> IsRegisteredAsync(AccountServices accountServices)
     {
         try
         {

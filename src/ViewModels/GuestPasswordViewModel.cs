@@ -50,8 +50,8 @@ namespace NorviRa.Customer.ViewModels
                 try
                 {
                     var tokenResult = await accountServices.PostRefreshTokenAsync();
-                    // Item1 false means the refresh failed, so a guest login is tried instead.
-                    if (!tokenResult.Item1)
+                    // A failed refresh means a guest login is tried instead.
+                    if (!tokenResult.Status)
                     {
                         var loginResult = await accountServices.PostLoginGuestAsync();
                         if (!loginResult)

@@ -37,9 +37,9 @@ namespace NorviRa.Customer.ViewModels
         [ObservableProperty]
         public LoginModel login;
 
-        public LoginViewModel(AccountServices account,INotificationService notificationService)
+        public LoginViewModel(AccountServices accountServices,INotificationService notificationService)
         {
-            accountServices = account;
+            this.accountServices = accountServices;
             _notificationService= notificationService;
             ErrMessage = "";
         }
@@ -112,8 +112,8 @@ namespace NorviRa.Customer.ViewModels
         public async Task ValidatePin()
         {
             ErrMessage = "";
-            var  (Success, Sms_pin) = await accountServices.GetPhoneVerification(Pin);
-            if (Success)
+            var (success, text) = await accountServices.GetPhoneVerification(Pin);
+            if (success)
             {
                 var login = JsonConvert.DeserializeObject<LoginModel>(await SecureStorage.GetAsync("login_account"));
                 if (await accountServices.PostLoginAsync(login))
@@ -124,23 +124,23 @@ namespace NorviRa.Customer.ViewModels
             }
             else
             {
-                ErrMessage = Sms_pin + ": Incorrect Code.";
+                ErrMessage = text + ": Incorrect Code.";
             }
         }
 
-        public async Task ConfirmCode(string PIN)
+        public async Task ConfirmCode(string pin)
         {
-            Pin = PIN;
+            Pin = pin;
             await ValidatePin();
         }
 
         [RelayCommand]
         public async Task ResendCode()
         {
-            var ( Success, Sms_pin) = await accountServices.ResendCode();
+            var (_, code) = await accountServices.ResendCode();
 
             await SendNotification(_notificationService, "OTP Validation", "Confirm Code",
-                                          "Please use this code to validate your registration. " + Sms_pin);
+                                          "Please use this code to validate your registration. " + code);
         }
 
     }

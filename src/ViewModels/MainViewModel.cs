@@ -88,9 +88,9 @@ namespace NorviRa.Customer.ViewModels
         public async void OnAppearingAsync()
         {
             this.IsRegistered = await IsRegisteredAsync(accountServices);
-            if (this.IsRegistered.Item1 == true)
+            if (this.IsRegistered.hasAccount)
             {
-                if (!this.IsRegistered.Item2)
+                if (!this.IsRegistered.isConfirmed)
                 {
                     await Shell.Current.GoToAsync(nameof(ValidateCodePage));
                 }
@@ -102,7 +102,7 @@ namespace NorviRa.Customer.ViewModels
                         var tokenResult = await accountServices.PostRefreshTokenAsync();
                         // Both conditions must hold: the token call succeeded and returned an
                         // empty message.
-                        if (tokenResult.Item1 && tokenResult.Item2 == "")
+                        if (tokenResult.Status && tokenResult.Message == "")
                         {
                             IsLoggedIn = true;
                             IsCheckoutReady = true;

@@ -40,9 +40,9 @@ namespace NorviRa.Customer.ViewModels
 
 		AccountServices accountServices;
 
-        public RegisterViewModel(AccountServices accounts, INotificationService notificationService)
+        public RegisterViewModel(AccountServices accountServices, INotificationService notificationService)
         {
-            accountServices = accounts;
+            this.accountServices = accountServices;
             _notificationService = notificationService;
         }
 
@@ -85,14 +85,14 @@ namespace NorviRa.Customer.ViewModels
 
             var result = await accountServices.PostRegisterAsync(registerModel);
 
-            // Item1 marks success and Item2 holds the confirmation code that goes into the
+            // Status marks success and Code holds the confirmation code that goes into the
             // notification.
-            if (result.Item1) 
+            if (result.Status)
             {
                 IsRegistered = (true,false);
                 // The code reaches the user only through this local notification, so it is sent
                 // before moving to the validation page.
-                await SendNotification(_notificationService, "OTP Validation", "Confirm Code", $"Please use this code to validate your registration. {result.Item2}");
+                await SendNotification(_notificationService, "OTP Validation", "Confirm Code", $"Please use this code to validate your registration. {result.Code}");
                 await Shell.Current.GoToAsync("ValidateCodePage");
             }
             else 
