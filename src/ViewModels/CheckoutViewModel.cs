@@ -162,7 +162,7 @@ public partial class CheckoutViewModel : BaseViewModel
             // A product with no shipping weight counts as 1.00 per unit, so it still adds to the
             // weight used to pick the shipping service. Example: weights 0 and 2.5 with quantities
             // 3 and 2 give 3.00 + 5.00 = 8.00.
-            if(weightPerItem == decimal.Zero) { weightPerItem = decimal.Parse("1.00"); }
+            if(weightPerItem == decimal.Zero) { weightPerItem = decimal.One; }
             weightPerItem = weightPerItem * cartItem.Quantity;
             totalWeights += weightPerItem;
             

@@ -81,14 +81,14 @@ namespace NorviRa.Customer.ViewModels {
                 // The rating is built as a sum and then divided by the count. For example, rates
                 // 5, 4 and 3 give 12 / 3 = 4.
                 foreach (var r in Product.Ratings) {
-                    Rating += decimal.Parse(r.Rate.ToString());
+                    Rating += r.Rate;
                 }
                 if(Product.Ratings.Count > 0) {
                     Rating /= Product.Ratings.Count;
                 } else {
-                    // With no ratings, a display rating is made up: Next(4, 4) always returns 4
-                    // and NextDouble adds [0, 1), so the value falls in [4, 5), e.g. 4.37.
-                    Rating = random.Next(4, 4) + (decimal)random.NextDouble();
+                    // With no ratings, a display rating is made up: 4 plus NextDouble's [0, 1),
+                    // so the value falls in [4, 5), e.g. 4.37.
+                    Rating = 4 + (decimal)random.NextDouble();
                 }
                 
                 Quantity = 1;
@@ -144,15 +144,13 @@ namespace NorviRa.Customer.ViewModels {
             if (itemWeight == decimal.Zero) {
                 // A weight of zero is treated as 1.00 per item, so with quantity 3 the weight is
                 // 3.00.
-                itemWeight = decimal.Parse("1.00");
+                itemWeight = decimal.One;
             }
             // The shipping weight covers the whole quantity, not one item.
             itemWeight *= Quantity;
 
             shippingService = await orderServices.GetShippingServiceAsync(itemWeight, ShippingCostType.STANDARD);
-            // The weight goes through its string form to reach the double that the cost call
-            // takes.
-            basket.DeliveryFee = await orderServices.PostCalculateCostAsync(double.Parse(itemWeight.ToString()), shippingService);
+            basket.DeliveryFee = await orderServices.PostCalculateCostAsync((double)itemWeight, shippingService);
 
             try {
                 bool added = await dataShoppingBasketDataStore.AddItemAsync(basket);

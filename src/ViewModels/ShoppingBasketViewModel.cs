@@ -139,16 +139,13 @@ namespace NorviRa.Customer.ViewModels
             // calculate weight factor
             var product = await dataProductsService.GetProductAsync(productId);
             var itemWeight = product.ShippingWeight;
-            // Parsing with the invariant culture keeps "1.00" from being misread under locales
-            // that use a comma as the decimal separator. A weight of 0 with quantity 4 is
-            // therefore priced as 4 kg.
-            if (itemWeight == 0) itemWeight = decimal.Parse("1.00", System.Globalization.CultureInfo.InvariantCulture); // Default 1 KG if not specified.
+            // A weight of 0 counts as 1 kg, so with quantity 4 it is priced as 4 kg.
+            if (itemWeight == 0) itemWeight = decimal.One; // Default 1 KG if not specified.
 
             itemWeight *= quantity;
 
             var shipping = await orderServices.GetShippingServiceAsync(itemWeight, ShippingCostType.STANDARD);
-            var rate = await orderServices.PostCalculateCostAsync(double.Parse(itemWeight.ToString()), shipping);
-            return rate;
+            return await orderServices.PostCalculateCostAsync((double)itemWeight, shipping);
         }
     }
 }
