@@ -118,8 +118,8 @@ public partial class AccountsViewModel : BaseViewModel
             // ShippingOrders is replaced before the fetch, so a failed load leaves it empty rather
             // than holding stale orders.
             ShippingOrders = new();
-            var recentpurchase = await orderServices.GetCustomerOrdersAsync();
-            CustomerOrders = new ObservableCollection<CustomerOrder>(recentpurchase);
+            var recentPurchases = await orderServices.GetCustomerOrdersAsync();
+            CustomerOrders = new ObservableCollection<CustomerOrder>(recentPurchases);
             foreach (var orderItem in CustomerOrders)
             {
                 foreach (var item in orderItem.Cart.Items)
@@ -170,13 +170,13 @@ public partial class AccountsViewModel : BaseViewModel
         {
             { "Order", orderItem }
         };
-        await Shell.Current.GoToAsync($"{nameof(OrderDetailsPage)}", true, nav);
+        await Shell.Current.GoToAsync(nameof(OrderDetailsPage), true, nav);
     }
 
     [RelayCommand]
     async Task GoToProductDetails(Product product)
     {
-        await Shell.Current.GoToAsync($"{nameof(ProductPage)}", true,
+        await Shell.Current.GoToAsync(nameof(ProductPage), true,
            new Dictionary<string, object>
            {
              {"Product", product },

@@ -68,9 +68,7 @@ public partial class BaseViewModel : ObservableObject, IRecipient<ReceivedMessag
         // become ReceivedMessage. Any other type is dropped.
         if(e.MessageTypeReceived == MessageType.BROADCAST_MESSAGE)
         {
-            var message = e.Message;
-
-            WeakReferenceMessenger.Default.Send(new NotificationMessage(message));
+            WeakReferenceMessenger.Default.Send(new NotificationMessage(e.Message));
         }
         else if(e.MessageTypeReceived == MessageType.NOTIFICATION_MESSAGE)
         {
@@ -157,7 +155,7 @@ public partial class BaseViewModel : ObservableObject, IRecipient<ReceivedMessag
 
     [RelayCommand]
     public async Task GotoCart()
-     => await Shell.Current.GoToAsync($"{nameof(CartPage)}", true);
+     => await Shell.Current.GoToAsync(nameof(CartPage), true);
 
     public async Task<(bool hasAccount,bool isConfirmed)> IsRegisteredAsync(AccountServices accountServices)
     {
@@ -188,13 +186,13 @@ public partial class BaseViewModel : ObservableObject, IRecipient<ReceivedMessag
     /// <summary>
     /// Async void: callers cannot await the toast, and an exception here is not returned to them.
     /// </summary>
-    public async void CreateToast(string v)
+    public async void CreateToast(string message)
     {
 
 
         CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
 
-        var toast = Toast.Make(v, ToastDuration.Short);
+        var toast = Toast.Make(message, ToastDuration.Short);
 
         await toast.Show(cancellationTokenSource.Token);
     }
@@ -207,16 +205,16 @@ public partial class BaseViewModel : ObservableObject, IRecipient<ReceivedMessag
     }.ShowAsync(true);
     
     [RelayCommand]
-    public async Task Login() => await Shell.Current.GoToAsync($"{nameof(LoginPage)}");
+    public async Task Login() => await Shell.Current.GoToAsync(nameof(LoginPage));
 
     [RelayCommand]
-    public async Task Register() => await Shell.Current.GoToAsync($"{nameof(RegisterPage)}");
+    public async Task Register() => await Shell.Current.GoToAsync(nameof(RegisterPage));
 
     [RelayCommand]
-    public async Task GotoNotifications() => await Shell.Current.GoToAsync($"{nameof(NotificationsPage)}");
+    public async Task GotoNotifications() => await Shell.Current.GoToAsync(nameof(NotificationsPage));
 
     [RelayCommand]
-    public async Task GotoMessages() => await Shell.Current.GoToAsync($"{nameof(MessagesPage)}");
+    public async Task GotoMessages() => await Shell.Current.GoToAsync(nameof(MessagesPage));
 
     public void Receive(ReceivedMessage message)
     {

@@ -46,10 +46,10 @@ public partial class CategoriesViewModel : BaseViewModel
         // list.
         for (int i = 0; i < 10; i++)
         {
-            var toy = new Models.Merchant();
-            toy.Id = i;
-            toy.Name = i + "Merchant " + i;
-            toy.Address = new Address()
+            var merchant = new Merchant();
+            merchant.Id = i;
+            merchant.Name = i + "Merchant " + i;
+            merchant.Address = new Address()
             {
                 Address1 = i + " Merchant Ave.",
                 Address2 = i.ToString(),
@@ -57,7 +57,7 @@ public partial class CategoriesViewModel : BaseViewModel
                 PostalCode = (i * DateTime.Now.Ticks).ToString(),
                 AddressType = AddressType.SHIPPING
             };
-            Merchants.Add(toy);
+            Merchants.Add(merchant);
         }
 
         var subCategories = await dataProductsService.GetSubCategoriesAsync(Category.Id);
@@ -89,9 +89,9 @@ public partial class CategoriesViewModel : BaseViewModel
 
         foreach (var item in Products)
         {
-            foreach (var subitem in item.MediaContents)
+            foreach (var media in item.MediaContents)
             {
-                subitem.Content = $"{App.AzureFrontendUrl}{subitem.Content}";
+                media.Content = $"{App.AzureFrontendUrl}{media.Content}";
             }
 
             // The first image, already prefixed, is kept for list display; products without media

@@ -56,10 +56,10 @@ namespace NorviRa.Customer.ViewModels {
         [ObservableProperty]
         public ObservableCollection<CustomerAddress> customerAddresses;
 
-        public DefaultAddressViewModel(AccountServices accountServices, CustomerOrderServices customerServices)
+        public DefaultAddressViewModel(AccountServices accountServices, CustomerOrderServices customerOrderServices)
         {
             this.accountServices = accountServices;
-            this.customerOrderServices = customerServices;
+            this.customerOrderServices = customerOrderServices;
             CustomerAddresses = new ObservableCollection<CustomerAddress>();
         }
 
@@ -153,8 +153,8 @@ namespace NorviRa.Customer.ViewModels {
             // Cleared and refilled item by item, so bound views see individual change
             // notifications rather than a new collection.
             CustomerAddresses.Clear();
-            foreach (var add in addresses) { 
-                CustomerAddresses.Add(add);
+            foreach (var address in addresses) { 
+                CustomerAddresses.Add(address);
             }
         }
     }

@@ -36,21 +36,21 @@ namespace NorviRa.Customer.ViewModels
 
         public int PageNo
         {
-            get => pageno;
-            set => SetProperty(ref pageno, value);
+            get => pageNo;
+            set => SetProperty(ref pageNo, value);
         }
 
-        private int pageno;
+        private int pageNo;
         private int pageSize = 10;
         public ProductServices dataProductsService;
         private AccountServices accountServices;
         private CustomerOrderServices orderServices;
 
-        public MainViewModel(ProductServices productService, AccountServices accountServices, CustomerOrderServices services)
+        public MainViewModel(ProductServices productService, AccountServices accountServices, CustomerOrderServices orderServices)
         {
             this.dataProductsService = productService;
             this.accountServices = accountServices;
-            this.orderServices = services;
+            this.orderServices = orderServices;
             Banners = new ObservableCollection<Banner>();
             Categories = new ObservableCollection<Category>();
             Products = new ObservableRangeCollection<Product>();

@@ -22,9 +22,9 @@ namespace NorviRa.Customer.ViewModels
         [ObservableProperty]
         bool isRefreshing;
 
-        public SuggestedProductsViewModel(ProductServices services)
+        public SuggestedProductsViewModel(ProductServices productServices)
         {
-            this.productServices = services;
+            this.productServices = productServices;
             // Loading starts when the view model is built and is not awaited, so Products can fill
             // after the page is already shown.
             Task.Run(async () => await LoadProductsDataAsync());
@@ -64,9 +64,9 @@ namespace NorviRa.Customer.ViewModels
                 productsList = (List<Product>)products; //for paging
                 foreach (var p in productsList)
                 {
-                    foreach (var r in p.MediaContents)
+                    foreach (var media in p.MediaContents)
                     {
-                        r.Content = App.AzureFrontendUrl + r.Content;
+                        media.Content = App.AzureFrontendUrl + media.Content;
                     }
                     // Holds the first media item's prefixed URL, or null when the product has no
                     // media.
