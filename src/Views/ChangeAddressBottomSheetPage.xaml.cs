@@ -18,7 +18,7 @@ public partial class ChangeAddressBottomSheetPage : BottomSheet
     private void RadioButton_CheckedChanged(object sender, CheckedChangedEventArgs e)
     {
 		// XAML values are lowercase "now"/"later"; upper-casing makes the match case-insensitive.
-		if ((((RadioButton)sender).Value).ToString().ToUpper() == "LATER")
+		if (((RadioButton)sender).Value.ToString().ToUpper() == "LATER")
 		{
 			DeliveryDateTimeSetting.IsVisible = true;
 			return;

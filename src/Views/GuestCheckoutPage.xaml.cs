@@ -9,10 +9,10 @@ public partial class GuestCheckoutPage : ContentPage
     /// The view model is injected and becomes the binding context, which the XAML compiled bindings
     /// expect to be GuestCheckoutViewModel.
     /// </summary>
-    public GuestCheckoutPage(GuestCheckoutViewModel _viewModel)
+    public GuestCheckoutPage(GuestCheckoutViewModel viewModel)
     {
         InitializeComponent();
-        BindingContext = viewModel = _viewModel;
+        BindingContext = this.viewModel = viewModel;
     }
 
     protected override void OnNavigatedTo(NavigatedToEventArgs args)

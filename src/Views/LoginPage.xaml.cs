@@ -6,11 +6,11 @@ namespace NorviRa.Customer.Views
 	public partial class LoginPage : ContentPage
 	{
         LoginViewModel viewModel;
-        public LoginPage(LoginViewModel _viewModel)
+        public LoginPage(LoginViewModel viewModel)
         {
             InitializeComponent();
 
-            BindingContext = viewModel = _viewModel;    
+            BindingContext = this.viewModel = viewModel;    
         }
 
         protected override void OnNavigatedTo(NavigatedToEventArgs args)

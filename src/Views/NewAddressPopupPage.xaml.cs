@@ -7,13 +7,13 @@ namespace NorviRa.Customer.Views;
 public partial class NewAddressPopupPage : Mopups.Pages.PopupPage
 {
     DefaultAddressViewModel viewModel;
-	public NewAddressPopupPage(DefaultAddressViewModel _viewModel)
+	public NewAddressPopupPage(DefaultAddressViewModel viewModel)
 	{
 		InitializeComponent();
         // Replaces the Primary background set in XAML with half-transparent black, so the page
         // behind shows through dimmed.
         BackgroundColor = Color.FromArgb("#80000000");
-        BindingContext = viewModel = _viewModel;
+        BindingContext = this.viewModel = viewModel;
 	}
 
 

@@ -4,11 +4,11 @@ namespace NorviRa.Customer.Views;
 
 public partial class ProductPage : ContentPage
 {
-	ProductDetailViewModel ViewModel;
+	ProductDetailViewModel viewModel;
 	public ProductPage(ProductDetailViewModel viewModel)
 	{
 		InitializeComponent();
-        BindingContext = ViewModel = viewModel;
+        BindingContext = this.viewModel = viewModel;
     }
 
     /// <summary>
@@ -17,20 +17,20 @@ public partial class ProductPage : ContentPage
     protected override async void OnNavigatedTo(NavigatedToEventArgs args)
     {
         base.OnNavigatedTo(args);
-        await ViewModel.ShowProductDetail();
+        await viewModel.ShowProductDetail();
     }
     private async void RadioButton_CheckedChanged(object sender, CheckedChangedEventArgs e)
     {
         // Only the button being checked sets the selection, not the one being unchecked.
         if (sender is RadioButton b && e.Value)
         {
-            ViewModel.Specific = new Models.ProductSpecific();
-            ViewModel.Specific.Name = b.GroupName;
-            ViewModel.Specific.Description = b.Content.ToString();
+            viewModel.Specific = new Models.ProductSpecific();
+            viewModel.Specific.Name = b.GroupName;
+            viewModel.Specific.Description = b.Content.ToString();
             // Value holds the bound attribute-value Id; int.Parse throws if it is not a whole
             // number. Specific is replaced before the price is fetched, so each checked button
             // resets the selection.
-            ViewModel.UnitPrice = await ViewModel.GetUnitPrice(int.Parse(b.Value.ToString()));
+            viewModel.UnitPrice = await viewModel.GetUnitPrice(int.Parse(b.Value.ToString()));
         }
     }
 }

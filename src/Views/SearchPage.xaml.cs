@@ -5,14 +5,14 @@ namespace NorviRa.Customer.Views;
 public partial class SearchPage : ContentPage
 {
 
-    SearchViewModel ViewModel;
+    SearchViewModel viewModel;
 
     public SearchPage(SearchViewModel viewModel)
     {
         InitializeComponent();
         // The same instance serves as binding context and handler target, so searches update what
         // the page shows.
-        this.BindingContext = ViewModel = viewModel;
+        this.BindingContext = this.viewModel = viewModel;
     }
 
     protected override void OnNavigatedTo(NavigatedToEventArgs args)
@@ -27,11 +27,11 @@ public partial class SearchPage : ContentPage
         // empty box clears the results instead of searching.
         if ((string)searchBar.SearchCommandParameter == "")
         {
-            ViewModel.SearchResults.Clear();
+            viewModel.SearchResults.Clear();
         }
         else
         {
-            await ViewModel.SearchWhile((string)searchBar.SearchCommandParameter);
+            await viewModel.SearchWhile((string)searchBar.SearchCommandParameter);
         }
     }
 }

@@ -9,14 +9,14 @@ public partial class ValidateCodePage : ContentPage
 
     private readonly Plugin.LocalNotification.INotificationService _notificationService;
 
-    public ValidateCodePage(LoginViewModel _viewModel,Plugin.LocalNotification.INotificationService notificationService)
+    public ValidateCodePage(LoginViewModel viewModel,Plugin.LocalNotification.INotificationService notificationService)
     {
         InitializeComponent();
 
         _notificationService = notificationService;
         // The view model is also the binding context, so Pin, ErrMessage and ResendCodeCommand in
         // the XAML resolve against it.
-        this.BindingContext = viewModel = _viewModel;
+        this.BindingContext = this.viewModel = viewModel;
 
         _notificationService.NotificationReceived += ShowCustomAlertFromNotification;
         _notificationService.NotificationActionTapped += Current_NotificationActionTapped;
