@@ -67,7 +67,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J8_register_creates_the_user_and_sends_the_code_in_a_notification()
+    public async Task Register_creates_the_user_and_sends_the_code_in_a_notification()
     {
         var notes = Notifications();
         await Register(notes);
@@ -95,7 +95,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J9_the_right_code_confirms_signs_in_and_opens_MainPage()
+    public async Task The_right_code_confirms_signs_in_and_opens_MainPage()
     {
         var (page, vm, code) = await Register(Notifications());
         var pin = All<PINView.Maui.PINView>(page).Single();
@@ -129,7 +129,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J10_login_stores_the_token_closes_and_remembers_the_fields()
+    public async Task Login_stores_the_token_closes_and_remembers_the_fields()
     {
         await GoTo(nameof(LoginPage));
         var (_, vm) = await Showing<LoginPage, LoginViewModel>();
@@ -153,7 +153,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J10_the_eye_shows_the_password_and_the_other_buttons_open_their_pages()
+    public async Task The_eye_shows_the_password_and_the_other_buttons_open_their_pages()
     {
         await GoTo(nameof(LoginPage));
         var (page, vm) = await Showing<LoginPage, LoginViewModel>();
@@ -177,7 +177,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J11_account_shows_the_login_view_until_signed_in_and_sends_unconfirmed_users_to_the_code()
+    public async Task Account_shows_the_login_view_until_signed_in_and_sends_unconfirmed_users_to_the_code()
     {
         var (page, vm) = await AccountTab();
         await Until(() => vm.ProductsList != null, "the suggested products");
@@ -204,7 +204,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J11_account_of_a_customer_shows_profile_orders_on_the_way_and_opens_its_pages()
+    public async Task Account_of_a_customer_shows_profile_orders_on_the_way_and_opens_its_pages()
     {
         await SignInCustomer();
         Stored(s => s.Products[1].MediaContents).Clear();
@@ -233,7 +233,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J12_purchases_are_sorted_by_their_last_status()
+    public async Task Purchases_are_sorted_by_their_last_status()
     {
         await SignInCustomer();
         await GoTo(nameof(PurchasesPage));
@@ -249,7 +249,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J13_order_details_show_the_last_status_and_the_estimated_delivery_date()
+    public async Task Order_details_show_the_last_status_and_the_estimated_delivery_date()
     {
         await SignInCustomer();
         var order = await Service<CustomerOrderServices>().GetCustomerOrderAsync(3);
@@ -261,7 +261,7 @@ public class AccountTests : AppTest
     }
 
     [Fact]
-    public async Task J16_guest_password_is_set_on_the_server_and_the_login_kept()
+    public async Task Guest_password_is_set_on_the_server_and_the_login_kept()
     {
         await GoTo(nameof(LoginPage));
         var (_, login) = await Showing<LoginPage, LoginViewModel>();

@@ -60,7 +60,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J14_addresses_list_add_edit_and_set_default()
+    public async Task Addresses_list_add_edit_and_set_default()
     {
         var (page, vm) = await Addresses();
         Assert.Equal(new[] { 1, 2 }, vm.CustomerAddresses.Select(a => a.Id));
@@ -113,7 +113,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J15_guest_checkout_creates_the_guest_keeps_posts_the_address_and_opens_checkout()
+    public async Task Guest_checkout_creates_the_guest_keeps_posts_the_address_and_opens_checkout()
     {
         await SignInCustomer(); // the address post needs a token stored on the device
         await SubmitGuest("gus@guest.test");
@@ -151,7 +151,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J17_delivery_bottom_sheet_shows_schedule_and_closes()
+    public async Task Delivery_bottom_sheet_shows_schedule_and_closes()
     {
         var (_, vm) = await Showing<MainPage, MainViewModel>();
         vm.ShowChangeAddressBottomSheetCommand.Execute(null);
@@ -176,7 +176,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J18_explore_button_shows_numbered_sample_notifications()
+    public async Task Explore_button_shows_numbered_sample_notifications()
     {
         var shown = Notifications();
         await GoTo("//explore");
@@ -211,7 +211,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J19_hub_messages_reach_the_messenger_by_type()
+    public async Task Hub_messages_reach_the_messenger_by_type()
     {
         await Showing<MainPage, MainViewModel>();
         var (notified, received, recipient) = (new ConcurrentQueue<string>(), new ConcurrentQueue<string>(), new object());
@@ -247,7 +247,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J20_drawing_clear_and_save()
+    public async Task Drawing_clear_and_save()
     {
         await GoTo("//drawing");
         var (page, vm) = await Showing<DrawingPage, DrawingViewModel>();
@@ -266,7 +266,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J21_web_page_address_failure_alert_buttons_and_browser()
+    public async Task Web_page_address_failure_alert_buttons_and_browser()
     {
         await GoTo("//webview");
         var (page, vm) = await Showing<WebViewPage, WebViewViewModel>();
@@ -309,7 +309,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J22_localization_page_shows_hello_three_ways()
+    public async Task Localization_page_shows_hello_three_ways()
     {
         await GoTo("//localization");
         var (page, _) = await Showing<LocalizationPage, LocalizationViewModel>();
@@ -317,7 +317,7 @@ public class FeatureTests : AppTest
     }
 
     [Fact]
-    public async Task J23_list_detail_shows_the_item_passed()
+    public async Task List_detail_shows_the_item_passed()
     {
         await GoTo(nameof(ListDetailDetailPage), new Dictionary<string, object> { ["Item"] = new SampleItem { Title = "Mug", Description = "A big mug" } });
         var (page, _) = await Showing<ListDetailDetailPage, ListDetailDetailViewModel>();
@@ -331,7 +331,7 @@ public class FeatureTests : AppTest
     [InlineData("//lottie", "LottiePage")]
     [InlineData("NotificationsPage", "NotificationsPage")]
     [InlineData("MessagesPage", "MessagesPage")]
-    public async Task J24_simple_pages_open(string route, string page)
+    public async Task Simple_pages_open(string route, string page)
     {
         await Showing<MainPage, MainViewModel>();
         await GoTo(route);

@@ -9,7 +9,7 @@ namespace NorviRa.Customer.Tests;
 public class HomeTests : AppTest
 {
     [Fact]
-    public async Task J1_home_loads_banners_categories_and_pages_of_products()
+    public async Task Home_loads_banners_categories_and_pages_of_products()
     {
         var (_, vm) = await Showing<MainPage, MainViewModel>();
         await Until(() => vm.PageNo == 2, "the first refresh");

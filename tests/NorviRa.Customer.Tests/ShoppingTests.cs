@@ -28,7 +28,7 @@ public class ShoppingTests : AppTest
         All<RadioButton>(page).Single(r => (string)r.Content == value).IsChecked = true;
 
     [Fact]
-    public async Task J2_a_category_shows_its_sub_categories_and_their_products()
+    public async Task A_category_shows_its_sub_categories_and_their_products()
     {
         var (_, home) = await Showing<MainPage, MainViewModel>();
         await Until(() => home.Categories.Count == 4 && !home.IsRefreshing, "the categories");
@@ -48,7 +48,7 @@ public class ShoppingTests : AppTest
     }
 
     [Fact]
-    public async Task J3_typing_lists_matching_products_and_clearing_empties_the_list()
+    public async Task Typing_lists_matching_products_and_clearing_empties_the_list()
     {
         await GoTo(nameof(SearchPage));
         var (page, vm) = await Showing<SearchPage, SearchViewModel>();
@@ -67,7 +67,7 @@ public class ShoppingTests : AppTest
     }
 
     [Fact]
-    public async Task J4_product_page_shows_the_product_and_prices_the_chosen_value()
+    public async Task Product_page_shows_the_product_and_prices_the_chosen_value()
     {
         var (page, vm) = await OpenProduct(1);
 
@@ -92,7 +92,7 @@ public class ShoppingTests : AppTest
     }
 
     [Fact]
-    public async Task J5_add_to_cart_needs_a_specific_and_makes_a_priced_line()
+    public async Task Add_to_cart_needs_a_specific_and_makes_a_priced_line()
     {
         await SignInCustomer();
         var (page, vm) = await OpenProduct(1);
@@ -114,7 +114,7 @@ public class ShoppingTests : AppTest
     }
 
     [Fact]
-    public async Task J6_cart_shows_totals_recomputes_them_and_checks_out_only_with_a_line()
+    public async Task Cart_shows_totals_recomputes_them_and_checks_out_only_with_a_line()
     {
         await SignInCustomer();
         await Basket.AddItemAsync(new Basket { ProductId = 1, ProductName = "Classic Cotton Shirt", Price = 21.49m, Quantity = 1, DeliveryFee = 5m });
@@ -145,7 +145,7 @@ public class ShoppingTests : AppTest
     }
 
     [Fact]
-    public async Task J7_checkout_posts_the_order_empties_the_basket_and_goes_back()
+    public async Task Checkout_posts_the_order_empties_the_basket_and_goes_back()
     {
         await SignInCustomer();
         await Basket.AddItemAsync(new Basket { ProductId = 1, ProductName = "Classic Cotton Shirt", Price = 21.49m, Quantity = 2, DeliveryFee = 5.5m, Specifics = "Size: M" });
@@ -171,7 +171,7 @@ public class ShoppingTests : AppTest
     [Theory]
     [InlineData("Login or Register", typeof(LoginPage))]
     [InlineData(null, typeof(MainPage))]
-    public async Task J7_checkout_not_signed_in_asks_to_register(string answer, Type next)
+    public async Task Checkout_not_signed_in_asks_to_register(string answer, Type next)
     {
         Host.ActionSheetAnswer = answer;
         await GoTo(nameof(CartPage));
