@@ -18,8 +18,6 @@ public class AccountTests : AppTest
 
     UserRecord User(string email) => Stored(s => s.FindUser(email));
 
-    T Service<T>() => Host.Services.GetRequiredService<T>();
-
     /// <summary>Whether the element and every parent of it are visible, as the user sees it.</summary>
     static bool Shown(Element element) =>
         element is not VisualElement visual || visual.IsVisible && (element.Parent == null || Shown(element.Parent));

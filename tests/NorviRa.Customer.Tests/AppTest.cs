@@ -63,6 +63,9 @@ public abstract class AppTest : IAsyncLifetime
     static IEnumerable<T> Below<T>(IVisualTreeElement root) =>
         root.GetVisualChildren().SelectMany(c => (c is T t ? new[] { t } : []).Concat(Below<T>(c)));
 
+    /// <summary>The app's service of type T, from MauiProgram's container.</summary>
+    protected T Service<T>() => Host.Services.GetRequiredService<T>();
+
     /// <summary>Reads the backend's store under its lock.</summary>
     protected T Stored<T>(Func<Store, T> read)
     {
@@ -83,7 +86,7 @@ public abstract class AppTest : IAsyncLifetime
             RememberMe = true,
             IsConfirmed = true,
         }));
-        Assert.True(await Host.Services.GetRequiredService<Services.AccountServices>().PostLoginAsync(
+        Assert.True(await Service<Services.AccountServices>().PostLoginAsync(
             new LoginModel { email = CustomerEmail, password = CustomerPassword }));
     }
 }

@@ -171,7 +171,7 @@ public class FeatureTests : AppTest
     ConcurrentQueue<NotificationRequest> Notifications()
     {
         var shown = new ConcurrentQueue<NotificationRequest>();
-        Host.Services.GetRequiredService<INotificationService>().NotificationReceived += e => shown.Enqueue(e.Request);
+        Service<INotificationService>().NotificationReceived += e => shown.Enqueue(e.Request);
         return shown;
     }
 
@@ -198,8 +198,8 @@ public class FeatureTests : AppTest
     public async Task Notification_ids_and_badges_count_per_view_model()
     {
         var shown = Notifications();
-        var service = Host.Services.GetRequiredService<INotificationService>();
-        var (first, second) = (Host.Services.GetRequiredService<ExploreViewModel>(), Host.Services.GetRequiredService<MainViewModel>());
+        var service = Service<INotificationService>();
+        var (first, second) = (Service<ExploreViewModel>(), Service<MainViewModel>());
 
         await first.SendNotification(service, "A", "s", "d");
         await first.SendNotification(service, "B", "s", "d");

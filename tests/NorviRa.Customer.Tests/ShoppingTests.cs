@@ -12,7 +12,7 @@ namespace NorviRa.Customer.Tests;
 
 public class ShoppingTests : AppTest
 {
-    IShoppingBasketDataStore Basket => Host.Services.GetRequiredService<IShoppingBasketDataStore>();
+    IShoppingBasketDataStore Basket => Service<IShoppingBasketDataStore>();
 
     backend::NorviRa.Backend.UserRecord Customer => Stored(s => s.FindUser(CustomerEmail));
 
@@ -185,8 +185,8 @@ public class ShoppingTests : AppTest
     {
         await Basket.AddItemAsync(new Basket { ProductId = 1, Price = 10m, Quantity = 3, DeliveryFee = 5.5m });
         await Basket.AddItemAsync(new Basket { ProductId = 2, Price = 2.5m, Quantity = 2, DeliveryFee = 1.25m });
-        var cart = Host.Services.GetRequiredService<ShoppingBasketViewModel>();
-        var checkout = Host.Services.GetRequiredService<CheckoutViewModel>();
+        var cart = Service<ShoppingBasketViewModel>();
+        var checkout = Service<CheckoutViewModel>();
 
         await cart.LoadBasketDataAsync();
         await cart.LoadBasketDataAsync(); // a reload starts the sums again
@@ -201,7 +201,7 @@ public class ShoppingTests : AppTest
     public async Task A_product_without_weight_counts_one_per_unit_in_fees_and_the_shipping_service()
     {
         await SignInCustomer(); // Baseball Cap: ShippingWeight 0
-        var product = Host.Services.GetRequiredService<ProductDetailViewModel>();
+        var product = Service<ProductDetailViewModel>();
         await product.ShowProduct(9);
         product.Specific = new ProductSpecific { Name = "Color", Description = "Black" };
         product.Quantity = 6;
@@ -209,7 +209,7 @@ public class ShoppingTests : AppTest
         var line = (await Basket.GetItemsAsync()).Single();
         Assert.Equal(12.5m, line.DeliveryFee); // 6 kg, Standard Parcel: 8.00 + 0.75/kg
 
-        await Host.Services.GetRequiredService<ShoppingBasketViewModel>().IncreaseCommand.ExecuteAsync(line);
+        await Service<ShoppingBasketViewModel>().IncreaseCommand.ExecuteAsync(line);
         Assert.Equal(13.25m, line.DeliveryFee); // 7 kg
 
         await GoTo(nameof(CartPage));
@@ -225,7 +225,7 @@ public class ShoppingTests : AppTest
     {
         await SignInCustomer();
         CultureInfo.CurrentCulture = new CultureInfo("fi-FI");
-        var orders = Host.Services.GetRequiredService<CustomerOrderServices>();
+        var orders = Service<CustomerOrderServices>();
 
         var service = await orders.GetShippingServiceAsync(1.5m, ShippingCostType.STANDARD);
         Assert.Equal("Standard Small Parcel", service?.Name);
@@ -235,7 +235,7 @@ public class ShoppingTests : AppTest
     [Fact]
     public async Task A_product_that_cannot_be_loaded_shows_an_alert()
     {
-        await Host.Services.GetRequiredService<ProductDetailViewModel>().ShowProduct(999);
+        await Service<ProductDetailViewModel>().ShowProduct(999);
         Assert.Equal("Oooppss!: Something is wrong.", Assert.Single(Host.Alerts));
     }
 
@@ -244,7 +244,7 @@ public class ShoppingTests : AppTest
     {
         var values = Backend.Services.GetRequiredService<Store>().Products[0].ProductAttributes[0].AttributeValues;
         values[0].Value = "1.00"; // S: maximum 19.99
-        var vm = Host.Services.GetRequiredService<ProductDetailViewModel>();
+        var vm = Service<ProductDetailViewModel>();
 
         Assert.Equal(19.99m, await vm.GetUnitPrice(values[0].Id));
         Assert.Equal(21.49m, await vm.GetUnitPrice(values[1].Id)); // M: maximum 0, Value "21.49"
@@ -261,7 +261,7 @@ public class ShoppingTests : AppTest
             await SecureStorage.SetAsync("oauth_token", """{"accessToken":"expired"}""");
         }
         await Basket.AddItemAsync(new Basket { ProductId = 1, Price = 21.49m, Quantity = 1, DeliveryFee = 5m });
-        var vm = Host.Services.GetRequiredService<CheckoutViewModel>();
+        var vm = Service<CheckoutViewModel>();
         await vm.LoadBasketDataAsync();
 
         await vm.PlaceOrderCommand.ExecuteAsync(null);
@@ -277,7 +277,7 @@ public class ShoppingTests : AppTest
         await SignInCustomer();
         Customer.Addresses.ForEach(a => a.IsDefault = false);
         await Basket.AddItemAsync(new Basket { ProductId = 1, Price = 21.49m, Quantity = 1, DeliveryFee = 5m });
-        var vm = Host.Services.GetRequiredService<CheckoutViewModel>();
+        var vm = Service<CheckoutViewModel>();
         vm.LoadCheckoutData();
         await Until(() => vm.CustomerAddress == null && vm.Items?.Count == 1, "the basket and no address");
 
